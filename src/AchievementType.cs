@@ -1,0 +1,11 @@
+/// <summary>
+/// Stage is 0, so a default AchievementType is Stage.
+/// </summary>
+public enum AchievementType
+{
+    Stage,
+    Star,
+    Combo,
+    Score,
+    LevelupCollection,
+}

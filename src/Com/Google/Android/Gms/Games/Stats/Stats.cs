@@ -1,0 +1,10 @@
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    public interface Stats
+    {
+        /// <summary>
+        /// The result arrives later through the PendingResult instead of as a direct return value.
+        /// </summary>
+        global::Com.Google.Android.Gms.Common.Api.PendingResult<global::Com.Google.Android.Gms.Games.Stats.Stats_LoadPlayerStatsResultObject> loadPlayerStats(global::Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; both Unity callbacks are empty.
+/// </summary>
+public class VibAni : MonoBehaviour {
+
+	void Start () {
+    }
+	
+	void Update () {
+	
+	}
+}
