@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds the game scene in code, as the engine would load it. Each part of the scene is built in
+/// its own file; parts that are not there yet are left out.
+/// </summary>
+public static partial class ThreematchScene
+{
+    public static void Build()
+    {
+        BuildCore();
+        BuildWorldMap();
+        BuildCarPort();
+        BuildMatch();
+        BuildPopups();
+        BuildTutorial();
+    }
+
+    static partial void BuildCore();
+    static partial void BuildWorldMap();
+    static partial void BuildCarPort();
+    static partial void BuildMatch();
+    static partial void BuildPopups();
+    static partial void BuildTutorial();
+}
