@@ -17,3 +17,19 @@ public enum ConveyerBeltType
     Mid,
     End,
 }
+
+/// <summary>
+/// Turns a conveyor side round the four sides in the enum's clockwise order.
+/// </summary>
+public static class DirTool
+{
+    public static ConveyerBeltDir Next(this ConveyerBeltDir dir)
+    {
+        return (ConveyerBeltDir)(((int)dir + 1) % 4);
+    }
+
+    public static ConveyerBeltDir Before(this ConveyerBeltDir dir)
+    {
+        return (ConveyerBeltDir)(((int)dir + 3) % 4);
+    }
+}

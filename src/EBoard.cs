@@ -1223,6 +1223,7 @@ public class EBoard : MonoBehaviour
         if (dcomp == null) return;
 
         this.Drop_EBoard.DeleteDropImage();
+        this.SaveCopyData();
     }
 
     public void EventPointerDown(BaseEventData data)

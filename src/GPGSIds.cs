@@ -52,9 +52,10 @@ public static class GPGSIds {
 }
 
 /// <summary>
-/// Stage is the only mode.
+/// Stage is 0 and the default.
 /// </summary>
 public enum GameMode
 {
-    Stage
+    Stage,
+    Mission
 }

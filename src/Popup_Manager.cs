@@ -258,6 +258,10 @@ public class Popup_Manager : MonoBehaviour
 			popup_list [current_index].GetComponent<TruckAlbumPop> ().Init ();
 			Singleton<SoundManager>.Instance.PlayEffect("popup",false, 1f);
 			break;
+		case 23:
+			popup_list [current_index].GetComponent<TruckShopPop> ().Init ();
+			Singleton<SoundManager>.Instance.PlayEffect("popup",false, 1f);
+			break;
 		case 24:
 			popup_list [current_index].GetComponent<RewardtruckPop> ().Init ();
 			Singleton<SoundManager>.Instance.PlayEffect("reward",false, 1f);
@@ -439,9 +443,7 @@ public class Popup_Manager : MonoBehaviour
 			break;
 		case 24:
 			if (popup_stack.Count > 0 && !GameManager.Instance.gameresultchk) {
-				// Slot 3 is read as a GameResultPop here, while displaypop starts the result popup
-				// at index 18.
-				popup_list [3].GetComponent<GameResultPop> ().playbuttondisplay ();
+				popup_list [18].GetComponent<GameResultPop> ().playbuttondisplay ();
 			}
 			break;
 		}
@@ -489,7 +491,7 @@ public class Popup_Manager : MonoBehaviour
 			break;
 		case 24:
 			if (popup_stack.Count > 0 && !GameManager.Instance.gameresultchk) {
-				popup_list [3].GetComponent<GameResultPop> ().playbuttondisplay ();
+				popup_list [18].GetComponent<GameResultPop> ().playbuttondisplay ();
 			}
 			break;
 		case 33:

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Plays the star firework particles one after another, each with its own whistle-then-hiscore
 /// sound.
 /// </summary>
-public class StageClearPop : MonoBehaviour {
+public class StageClearPop : BackClickPop {
     public UISprite stageclearcharacter;
     public int effect_index;
 
@@ -45,6 +45,13 @@ public class StageClearPop : MonoBehaviour {
         yield return new WaitForSeconds(0.4f);
 
         EffectObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Back does nothing while the clear plays; the match closes this popup.
+    /// </summary>
+    public override void BackButtonClick()
+    {
     }
 
     IEnumerator EffectSoundPlay()

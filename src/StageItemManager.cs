@@ -196,6 +196,9 @@ public class StageItemManager : MonoBehaviour {
                             newstageitem.GoldBoxSetting();
                             GoldBoxStage.Add(newstageitem);
                         }
+                        // Stages with a 1_gateway row (NeedStar from StageNumberSetting) are the star gates.
+                        if (newstageitem.NeedStar > 0)
+                            GateWayStage.Add(newstageitem);
 
                         lockchk = false;
                         // Stages past the current one are locked. Only unlocked stages get stars

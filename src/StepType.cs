@@ -30,5 +30,10 @@ public enum StepType
     /// <summary>
     /// 게임 오버
     /// </summary>
-    Fail
+    Fail,
+    /// <summary>
+    /// Waiting for a touch that may swap; ACTION is the same state as the back key reads it.
+    /// </summary>
+    Move,
+    ACTION = Move,
 }

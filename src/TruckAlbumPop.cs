@@ -20,11 +20,13 @@ public class TruckAlbumPop : BackClickPop
     }
 
     /// <summary>
-    /// Body is empty, so Reposition only lays out children already under the grid.
+    /// Fills the trucks already under the grid with the 6_foodcar rows, one each in order.
     /// </summary>
     void GridSetting()
     {
-
+        CarPortTruck[] trucks = m_grid.GetComponentsInChildren<CarPortTruck>(true);
+        for (int i = 0; i < trucks.Length && i < TableDataManager.Instance.m_Foodtruck.Count; ++i)
+            trucks[i].SetInfo(TableDataManager.Instance.m_Foodtruck[i]);
     }
 	public override void BackButtonClick ()
 	{

@@ -25,7 +25,13 @@ public class TruckInfoPop : BackClickPop {
     public UISprite truckbg;
     public void Init()
   {
-
+        infotxtlist.Clear();
+        for (int i = 0; i < infolist.Count; ++i)
+            infolist[i].SetActive(false);
+        firsttrucklabel.gameObject.SetActive(false);
+        MyTruck.SetInfo(TableDataManager.Instance.m_Foodtruck[truckGrade]);
+        TruckBGSetting();
+        TruckinfoSetting();
   }
 
     public void TruckinfoSetting()
@@ -66,8 +72,6 @@ public class TruckInfoPop : BackClickPop {
         if (infotxtcount>=0)
         {
             infolist[infotxtcount].SetActive(true);
-            // infotxtlist is never cleared here, so a second call adds lines on top of the
-            // previous ones.
             for (int i = 0; i < infotxtlist.Count; ++i)
             {
                 infolist[infotxtcount].GetComponent<truckinfotxt>().infotxt[i].text = infotxtlist[i];

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DropComp : BaseComp
+{
+    public DROP_DIR m_DropDir;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EtcComp : BaseComp
+{
+    public EtcType m_EtcType;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PanelComp : BaseComp
+{
+    public PanelType m_PanelType;
+    public int Defence = 0;
+}

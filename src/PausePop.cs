@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Popup 17: the match is paused; resume closes it, exit leaves the match for the world map.
+/// </summary>
+public class PausePop : BackClickPop
+{
+	public UILabel titletxt;
+	public UILabel stagetxt;
+
+	public void Init()
+	{
+		titletxt.text = TableDataManager.GetLocalizeText(513);
+		stagetxt.text = GamePlayConfig.CrruntStageKey;
+	}
+
+	public void ResumeClick()
+	{
+		Popup_Manager.INSTANCE.Popup_Pop();
+	}
+
+	public void ExitClick()
+	{
+		Popup_Manager.INSTANCE.Popup_Pop();
+		GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
+	}
+
+	public override void BackButtonClick()
+	{
+		ResumeClick();
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Popup 43: a message and OK and Cancel.
+/// The caller sets title, info and OnOk before pushing the popup; OK closes it and runs OnOk.
+/// </summary>
+public class TwoButtonPopup : BackClickPop
+{
+	public string title;
+	public string info;
+	public System.Action OnOk;
+
+	public UILabel titletxt;
+	public UILabel infotxt;
+
+	public void Init()
+	{
+		titletxt.text = title;
+		infotxt.text = info;
+	}
+
+	public void OkClick()
+	{
+		Popup_Manager.INSTANCE.Popup_Pop();
+		if (OnOk != null)
+			OnOk();
+	}
+
+	public void CancelClick()
+	{
+		Popup_Manager.INSTANCE.Popup_Pop();
+	}
+
+	public override void BackButtonClick()
+	{
+		CancelClick();
+	}
+}

@@ -1,0 +1,23 @@
+// Stand-in for the native share plug-in (GeneralShare): the system share sheet is not shown; the last text shared is kept.
+public class GeneralShare
+{
+	public static string LastSubject { get; private set; }
+	public static string LastBody { get; private set; }
+	public static int ShareCount { get; private set; }
+
+	static GeneralShare()
+	{
+		UnityEngine.EngineHost.Resetting += () =>
+		{
+			LastSubject = LastBody = null;
+			ShareCount = 0;
+		};
+	}
+
+	public void shareText(string subject, string body)
+	{
+		LastSubject = subject;
+		LastBody = body;
+		ShareCount++;
+	}
+}

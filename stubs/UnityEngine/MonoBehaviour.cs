@@ -1,0 +1,160 @@
+// Stand-in for the game engine's UnityEngine.MonoBehaviour with its coroutines (Coroutine, WaitForSeconds, WaitForSecondsRealtime, WaitForEndOfFrame, CustomYieldInstruction) and Invoke.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        public bool useGUILayout { get; set; }
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (routine == null) return null;
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                return null;
+            }
+            var co = new Coroutine(this, routine);
+            EngineHost.s_Coroutines.Add(co);
+            co.Advance();
+            return co;
+        }
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            var m = EngineHost.FindMethod(GetType(), methodName, value == null ? 0 : 1);
+            return StartCoroutine((IEnumerator)m?.Invoke(this, value == null ? null : new[] { value }));
+        }
+        public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (var c in EngineHost.s_Coroutines.Where(c => c.m_Owner == this && c.m_Stack.Count > 0 && c.m_Stack.Last() == routine).ToArray()) c.Stop();
+        }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var c in EngineHost.s_Coroutines.Where(c => c.m_Owner == this && c.m_Stack.Count > 0 && c.m_Stack.Last().GetType().Name.StartsWith("<" + methodName + ">")).ToArray()) c.Stop();
+        }
+        public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
+
+        public void Invoke(string methodName, float time) { EngineHost.s_Invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, at = Time.timeAsDouble + time, rate = -1 }); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.s_Invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, at = Time.timeAsDouble + time, rate = repeatRate }); }
+        public void CancelInvoke() { EngineHost.s_Invokes.RemoveAll(i => i.owner == (object)this); }
+        public void CancelInvoke(string methodName) { EngineHost.s_Invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
+        public bool IsInvoking() { return EngineHost.s_Invokes.Any(i => i.owner == (object)this); }
+        public bool IsInvoking(string methodName) { return EngineHost.s_Invokes.Any(i => i.owner == (object)this && i.method == methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    public class YieldInstruction { }
+
+    /// <summary>A running coroutine: a stack of enumerators (nested IEnumerators run inside their caller) and what it waits for.</summary>
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour m_Owner;
+        internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
+        internal object m_Wait;
+        internal double m_Until;
+        internal bool m_Done;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { m_Owner = owner; m_Stack.Push(routine); }
+
+        internal void Stop() { m_Done = true; m_Stack.Clear(); m_Wait = null; }
+
+        /// <summary>True when what the coroutine waits for is over (endOfFrame: whether this is the end-of-frame pass).</summary>
+        internal bool Ready(bool endOfFrame)
+        {
+            if (m_Done) return false;
+            switch (m_Wait)
+            {
+                case WaitForEndOfFrame _: return endOfFrame;
+                case WaitForSeconds _: return !endOfFrame && Time.timeAsDouble >= m_Until - 1e-6;
+                case Coroutine co: return !endOfFrame && co.m_Done;
+                default: return !endOfFrame;
+            }
+        }
+
+        internal void Advance()
+        {
+            m_Wait = null;
+            while (!m_Done && m_Stack.Count > 0)
+            {
+                var top = m_Stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { EngineHost.Report(e, m_Owner, "coroutine"); Stop(); return; }
+                if (m_Done) return;
+                if (!more) { m_Stack.Pop(); continue; }
+                object y = top.Current;
+                if (y is IEnumerator nested) { m_Stack.Push(nested); continue; }
+                if (y is Coroutine co && co.m_Done) continue;
+                if (y is WaitForSeconds w) m_Until = Time.timeAsDouble + w.m_Seconds;
+                m_Wait = y;
+                return;
+            }
+            m_Done = true;
+        }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current { get { return null; } }
+        public bool MoveNext() { return keepWaiting; }
+        public virtual void Reset() { }
+    }
+
+    public class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        public float waitTime { get; set; }
+        double m_Until = -1;
+        public WaitForSecondsRealtime(float time) { waitTime = time; }
+        public override bool keepWaiting
+        {
+            get
+            {
+                if (m_Until < 0) m_Until = Time.realtimeSinceStartupAsDouble + waitTime;
+                if (Time.realtimeSinceStartupAsDouble < m_Until - 1e-6) return true;
+                m_Until = -1;
+                return false;
+            }
+        }
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        readonly Func<bool> m_Predicate;
+        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting { get { return !m_Predicate(); } }
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        readonly Func<bool> m_Predicate;
+        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting { get { return m_Predicate(); } }
+    }
+
+    /// <summary>A scene load in progress; scene loads here finish at the end of the frame.</summary>
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress { get { return isDone ? 1f : 0.9f; } }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+    }
+}
