@@ -128,6 +128,10 @@ public static partial class Host
 
     static void EdTutorialCommand(string[] a, StringBuilder sb)
     {
+        TutorialManager tm = TutorialManager.Instance;
+        if (tm != null)
+            sb.AppendLine("tutorial manager: " + (tm.IsPlay ? "showing" : "off") + (tm.isTutorial ? ", tutorial stage" : ""));
+
         TutorialManagerEditor tme = TutorialManagerEditor.Instance;
         if (tme == null) { sb.AppendLine("no tutorial editor in this scene"); return; }
         switch (a[1].ToLowerInvariant())
@@ -204,6 +208,10 @@ public static partial class Host
             }
             foreach (string d in details) sb.AppendLine(d);
         }
+
+        TutorialManager tm = TutorialManager.Instance;
+        if (tm != null)
+            sb.AppendLine("tutorial manager: " + (tm.IsPlay ? "showing" : "off") + (tm.isTutorial ? ", tutorial stage" : ""));
 
         TutorialManagerEditor tme = TutorialManagerEditor.Instance;
         if (tme != null && tme.m_ListItem.Count > 0)

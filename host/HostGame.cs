@@ -48,7 +48,7 @@ public static partial class Host
 
         TimeManager tm = TimeManager.Instance;
         sb.AppendLine("ads: " + (AdManager.Instance.IsAdReady ? "ready" : "not ready") + ", banner " + (AdMob_Manager.Instance.IsBannerShown() ? "on" : "off")
-            + ", ad-free " + (data.AdsFreeChk ? "yes" : "no") + ", full ads shown " + gm.m_fulladdisplaycnt
+            + ", ad-free " + (data.AdsFreeChk ? "yes" : "no") + ", full ads shown " + GoogleMobileAds.Api.InterstitialAd.ShowCount
             + "  timers: mission " + (tm.missiontimechk ? "running" : "off") + ", free coin " + (tm.freecoinchk ? "running" : "off"));
     }
 

@@ -109,9 +109,12 @@ public static partial class Host
         MatchManager_Auto auto = mm as MatchManager_Auto;
         if (auto != null && auto.CurrentResultData != null)
         {
-            foreach (AutoPlayResultData r in auto.AutoPlayResultDatas.Distinct().Concat(auto.AutoPlayResultDatas.Contains(auto.CurrentResultData) ? new AutoPlayResultData[0] : new[] { auto.CurrentResultData }))
+            List<AutoPlayResultData> results = auto.AutoPlayResultDatas.Distinct().ToList();
+            if (!results.Contains(auto.CurrentResultData))
+                results.Add(auto.CurrentResultData);
+            foreach (AutoPlayResultData r in results)
                 sb.AppendLine("auto: stage " + (r.Stage != 0 ? r.Stage : mm.m_StageIndex) + "  success " + r.Success + "  failure " + r.Failure
-                    + "  max score " + r.MaxScore + "  average score " + r.AverageScore);
+                    + "  max score " + r.MaxScore + "  average score " + r.AverageScore + (r == auto.CurrentResultData ? "  (current)" : ""));
         }
     }
 

@@ -34,7 +34,7 @@ public class EditorManager : MonoBehaviour
         {
             m_ListEBoard[i].Init(i % 9, i / 9);
         }
-        LoadStage(new Stage());
+        LoadStage(CSD);
     }
 
     void Update()

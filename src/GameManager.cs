@@ -171,7 +171,8 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// The match board reports a cleared stage: its stars and score are saved, and a first clear of
-    /// the current stage makes the map walk on (newstageclear, rewardstar).
+    /// the current stage makes the map walk on (newstageclear, rewardstar). The moves left are
+    /// logged by the board itself when its bonus time starts.
     /// </summary>
     public void StageClear(int stage, int star, int score, int remainMove)
     {
@@ -186,7 +187,6 @@ public class GameManager : MonoBehaviour
         FirebaseManager.Instance.LogEvent_Clear(stage, datum.ClearCnt, datum.PlayCnt);
         FirebaseManager.Instance.LogEvent_Score(stage, score);
         FirebaseManager.Instance.LogEvent_Star(stage, star);
-        FirebaseManager.Instance.LogEvent_RemainMove(stage, remainMove);
         FirebaseManager.Instance.LogEvent_NewUser(stage, datum.ClearCnt);
 
         AchievementChk(AchievementType.Stage, stage);

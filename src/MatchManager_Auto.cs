@@ -97,9 +97,9 @@ public class MatchManager_Auto : MatchManager
                 {
                     case MatchState.GameClear:
                         Popup_Manager.INSTANCE.Popup_Pop();
-                        // Finishing branch: the last run is counted here, and TotalCount is not
-                        // bumped, so it still holds the plays before this one plus one.
+                        // Finishing branch: the last run is counted here too.
                         CurrentResultData.Success++;
+                        CurrentResultData.TotalCount = CurrentResultData.Success + CurrentResultData.Failure + 1;
                         if (CurrentResultData.MaxScore < GameScore)
                             CurrentResultData.MaxScore = GameScore;
                         // MinScore 0 means no clear yet, so the first clear always sets it; a real
@@ -150,6 +150,7 @@ public class MatchManager_Auto : MatchManager
                     case MatchState.GameFail:
                         Popup_Manager.INSTANCE.Popup_Pop();
                         CurrentResultData.Failure++;
+                        CurrentResultData.TotalCount = CurrentResultData.Success + CurrentResultData.Failure + 1;
                         CurrentResultData.Stage = m_StageIndex;
                         CurrentResultData.PlayTimeTotal += StopWatch.Stop();
                         // A failed run records no score, so Max, Min and Total only reflect

@@ -31,8 +31,7 @@ public class MissionRewardPop : BackClickPop
 			SecurityPlayerPrefs.SetInt("MyItem" + i, data.MyItemCnt[i]);
 		}
 		SecurityPlayerPrefs.Save();
-		Popup_Manager.INSTANCE.Popup_Pop();
-		GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
+		UI_CarPort.Instance.MoveToWorldMap();
 	}
 
 	public override void BackButtonClick()

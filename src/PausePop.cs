@@ -21,8 +21,7 @@ public class PausePop : BackClickPop
 
 	public void ExitClick()
 	{
-		Popup_Manager.INSTANCE.Popup_Pop();
-		GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
+		UI_CarPort.Instance.MoveToWorldMap();
 	}
 
 	public override void BackButtonClick()

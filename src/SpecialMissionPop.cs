@@ -19,8 +19,7 @@ public class SpecialMissionPop : BackClickPop
 
 	public void OkClick()
 	{
-		Popup_Manager.INSTANCE.Popup_Pop();
-		GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
+		UI_CarPort.Instance.MoveToWorldMap();
 	}
 
 	public override void BackButtonClick()

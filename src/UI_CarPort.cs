@@ -21,12 +21,22 @@ public class UI_CarPort : UI_Base
     {
     }
 
+    /// <summary>
+    /// Back to the map, also from a stage's result: then the full-screen ad shows when its time has
+    /// come, and every second or fourth one brings the ad-free offer.
+    /// </summary>
     public void MoveToWorldMap()
     {
-        GameManager.Instance.playstatechk = false;
-        GameManager.Instance.gameresultchk = false;
+        GameManager gm = GameManager.Instance;
         Popup_Manager.INSTANCE.Init();
-        GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
+        if (gm.gameresultchk)
+        {
+            Popup_Manager.INSTANCE.adddisplaysetting();
+            Popup_Manager.INSTANCE.AddFreePopSetting();
+        }
+        gm.playstatechk = false;
+        gm.gameresultchk = false;
+        gm.SetGameState(GAMESTATE.WorldMap);
     }
 
     public void TruckShopClick()

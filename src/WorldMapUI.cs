@@ -51,8 +51,8 @@ public class WorldMapUI : MonoBehaviour
 
     /// <summary>
     /// What the map does when it opens: after a first clear the star gate, the rate or ad-free offer,
-    /// then the new stars (which open the gold box and walk on); otherwise the daily reward, the
-    /// super sale and the mission timer when their day has come.
+    /// then the new stars (which open the gold box and walk on); otherwise the ad-free offer, the
+    /// daily reward or the super sale, and the mission timer, each when its time has come.
     /// </summary>
     public void WorldmapStart()
     {
@@ -73,12 +73,7 @@ public class WorldMapUI : MonoBehaviour
             }
             else if (pm.addfree_popupchk)
             {
-                gm.m_GameData.AdsFreeDisplayCnt++;
-                SecurityPlayerPrefs.SetInt("AdsFreeDisplayCnt", gm.m_GameData.AdsFreeDisplayCnt);
-                tm.AddFreeSetting();
-                gm.m_addfreedisplaychk = false;
-                pm.popup_index = 7;
-                pm.Popup_Push();
+                AdFreeOffer();
             }
             else
             {
@@ -87,7 +82,11 @@ public class WorldMapUI : MonoBehaviour
             return;
         }
 
-        if (tm.DailyCheck())
+        if (pm.addfree_popupchk)
+        {
+            AdFreeOffer();
+        }
+        else if (tm.DailyCheck())
         {
             pm.popup_index = 0;
             pm.Popup_Push();
@@ -107,6 +106,20 @@ public class WorldMapUI : MonoBehaviour
             tm.m_missionremaintime = SecurityPlayerPrefs.GetLong("MissionTime");
             tm.missiontimechk = true;
         }
+    }
+
+    /// <summary>
+    /// Popup 7, counted and then not offered again before the next day (AddFreeSetting).
+    /// </summary>
+    void AdFreeOffer()
+    {
+        GameManager gm = GameManager.Instance;
+        gm.m_GameData.AdsFreeDisplayCnt++;
+        SecurityPlayerPrefs.SetInt("AdsFreeDisplayCnt", gm.m_GameData.AdsFreeDisplayCnt);
+        Singleton<TimeManager>.Instance.AddFreeSetting();
+        gm.m_addfreedisplaychk = false;
+        Popup_Manager.INSTANCE.popup_index = 7;
+        Popup_Manager.INSTANCE.Popup_Push();
     }
 
     public void missiontimedisplay(string time)

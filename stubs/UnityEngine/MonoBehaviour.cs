@@ -98,6 +98,7 @@ namespace UnityEngine
                 return;
             }
             m_Done = true;
+            foreach (var w in EngineHost.s_Coroutines.ToArray()) if (w.m_Wait == this && !w.m_Done) w.Advance();
         }
     }
 

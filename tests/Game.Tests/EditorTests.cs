@@ -48,17 +48,24 @@ public class EditorTests
         Assert.Equal(new[] { DROP_DIR.U, DROP_DIR.D }, CSD.DropDirs[I(5, 5)]);
         Assert.Equal("Cells 80 Items 80 Drops 82 Focus 1 Moves 17 Jam 3", Editor.m_InfoText.text);
 
-        Host.Do("edit save 901");
+        Host.Do("edit save 1");
         string shown = Host.Do("show");
         Assert.Contains("editor cell 2,2: F=Jam/1", shown);
         Host.Do("edit new");
         Assert.Null(Cell(2, 2).PanelF_Comp);
-        Host.Do("edit load 901");
+        Host.Do("edit load 1");
 
         Assert.Equal(shown.Split('\n').Where(l => l.StartsWith("editor")), Host.Do("show").Split('\n').Where(l => l.StartsWith("editor")));
         Assert.Equal(ItemType.Line_X, Cell(0, 0).Item_Comp.m_ItemType);
         Assert.True(Cell(4, 0).Etc_Img.enabled);
-        Assert.Equal(17, DataManager.LoadStage(901, 0).limit_Move);
+
+        // A first play of the game goes into stage 1, which is now the saved one.
+        ShellTest.Start(null, UnityEngine.EngineHost.DataFolder);
+        Host.Do("wait 3");
+        Assert.Equal(MatchState.Playing, MatchManager.Instance.m_MatchState);
+        Assert.Equal(17, MatchManager.Instance.m_CSD.limit_Move);
+        Assert.NotNull(Panel(MatchManager.Instance.m_CSD, I(3, 2), PanelType.Jam));
+        Assert.Contains("  0 XB ", Host.Do("show"));
     }
 
     [Fact]

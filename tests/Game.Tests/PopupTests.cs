@@ -130,7 +130,7 @@ public class PopupTests
         TestScene.Do("popup 37 3");
         RandomBoxTruckPop pop = PM.popup_list[37].GetComponent<RandomBoxTruckPop>();
         Assert.False(pop.okbtn.activeSelf);
-        Assert.False(pop.infolist.Any(l => l.activeSelf));
+        Assert.DoesNotContain(pop.infolist, l => l.activeSelf);
         EngineHost.StepSeconds(2f);
         Assert.All(pop.effectstar, e => Assert.True(e.isPlaying));
 
@@ -159,7 +159,7 @@ public class PopupTests
         TestScene.Do("popup 19 0");
         Assert.True(pop.firsttrucklabel.gameObject.activeSelf);
         Assert.Equal(TableDataManager.GetLocalizeText(180), pop.firsttrucklabel.text);
-        Assert.False(pop.infolist.Any(l => l.activeSelf));
+        Assert.DoesNotContain(pop.infolist, l => l.activeSelf);
         TestScene.Do("key escape");
         Assert.Empty(Stack());
 
@@ -248,5 +248,31 @@ public class PopupTests
         Assert.Equal(new[] { 1 }, Stack());
         Assert.Equal(TableDataManager.GetLocalizeText(403), Text("Popups/Popup1/LanguageButton"));
         Assert.Equal(TableDataManager.GetLocalizeText(501), Text("Popups/Popup1/titletxt"));
+    }
+
+    [Fact]
+    public void Continue_buys_moves_with_gold_or_opens_the_shop()
+    {
+        StartOnMap();
+        CloseAll();
+        StageItemManager.Instance.NextStagePlay();
+        EngineHost.StepSeconds(3f);
+        TutorialManager.Instance.OnClick_Skip();
+        int price = Table.m_buyprice.First(r => r.type == "continue").buyprice;
+        int moves = MatchManager.Instance.m_CSD.limit_Move;
+        Data.MyGold = price - 1;
+        TestScene.Do("popup 4");
+        TestScene.Do("click Popups/Popup4/BuyButton");
+        EngineHost.StepSeconds(0.3f);
+        Assert.Equal(new[] { 2, 4 }, Stack());
+        Assert.Equal(price - 1, Data.MyGold);
+
+        TestScene.Do("key escape");
+        Data.MyGold = price;
+        TestScene.Do("click Popups/Popup4/BuyButton");
+        Assert.Empty(Stack());
+        Assert.Equal(0, Data.MyGold);
+        Assert.Equal(moves + PM.popup_list[4].GetComponent<GameContinuePop>().addmove, MatchManager.Instance.m_CSD.limit_Move);
+        Assert.Equal(MatchState.Playing, MatchManager.Instance.m_MatchState);
     }
 }

@@ -115,6 +115,25 @@ public class ServicesTests
     }
 
     [Fact]
+    public void AfterResults_AFullAdShowsOncePerCooldown_AndTheSecondOffersAdFree()
+    {
+        OnMap(() => PlayerPrefs.SetInt("CurrenPart", 2));
+        float delay = GameManager.Instance.m_ResultAdsDelay;
+        EngineHost.StepSeconds(delay);
+        for (int round = 1; round <= 3; round++)
+        {
+            Host.Do("stage 11");
+            GameManager.Instance.StageFail(11);
+            UI_CarPort.Instance.MoveToWorldMap();
+            EngineHost.StepSeconds(0.5f);
+            Assert.Equal(round == 3 ? 2 : 1, InterstitialAd.ShowCount);
+            Assert.Equal(round == 3, Popup_Manager.INSTANCE.popup_stack.Contains(7));
+            if (round == 1) EngineHost.StepSeconds(1f);
+            if (round == 2) EngineHost.StepSeconds(delay);
+        }
+    }
+
+    [Fact]
     public void CloudSaveThenLoad_BringsTheSavedGoldBack()
     {
         OnMap(() => PlayerPrefs.SetInt("MyGold", 500));
@@ -152,8 +171,14 @@ public class ServicesTests
     public void PlayingAndClearingAStage_SendsItsAnalyticsEvents()
     {
         OnMap();
+        GPGS_Manager.Instance.LoginGPGS();
         Host.Do("stage 1");
         GameManager.Instance.StageClear(1, 3, 4200, 5);
+        string social = Host.Do("social");
+        Assert.Contains("progress " + GPGSIds.achievement_2 + " 100", social);
+        Assert.Contains("progress " + GPGSIds.achievement_5 + " 100", social);
+        Assert.DoesNotContain(GPGSIds.achievement_3, social);
+        Assert.Contains("score " + GPGSIds.leaderboard_high_score + " 4200", social);
         string events = Host.Do("events");
         Assert.Contains("event Stage_00001/Begin/stage/1", events);
         Assert.Contains("event Stage_00001/Play/PlayCount_1/1", events);
