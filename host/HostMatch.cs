@@ -70,14 +70,14 @@ public static partial class Host
             return "   ";
         if (board.m_Block != null)
             return board.IsFixedBlock ? "## " : "#" + board.m_BlockDefence + " ";
-        string mark = board.IsCaged ? "^" : board.m_Conveyer != null ? ">" : board.m_IsJamBoard ? "~" : board.m_IsFoodArrive ? "!" : " ";
+        string mark = board.IsCaged ? "^" : board.m_Conveyer != null ? ">" : board.m_IsJamBoard ? "~" : board.m_IsFoodArrive ? "!" : board.m_IsMagicColor ? "*" : " ";
         Item item = board.m_Item;
         if (item == null)
             return ". " + mark;
         string color = item.m_Color > ColorType.None && item.m_Color < ColorType.Rnd ? item.m_Color.ToString().Substring(0, 1) : "-";
         if (item is TimeBombItem)
             color = item.m_Value.ToString();
-        return ItemCode(item.m_ItemType) + color + mark;
+        return (ItemCode(item.m_ItemType) + color + mark).Substring(0, 3);
     }
 
     static string ItemCode(ItemType type)
@@ -103,9 +103,9 @@ public static partial class Host
                 sb.Append(CellText(Cell(x, y)));
             sb.AppendLine();
         }
-        sb.AppendLine("  (piece+colour: N normal X/Y line C cross B bomb W rainbow F butterfly b/c bonus S spiral D donut J bear T time bomb(+count) M mystery H chameleon O jellymon K key; ^ cage > conveyor ~ jam ! bear goal #n block)");
+        sb.AppendLine("  (piece+colour: N normal X/Y line C cross B bomb W rainbow F butterfly b/c bonus S spiral D donut J bear T time bomb(+count) M mystery H chameleon O jellymon K key; ^ cage > conveyor ~ jam ! bear goal * magic colour #n block, ## fixed)");
         if (EffectManager.Instance != null && EffectManager.Instance.m_LastEffect.Length > 0)
-            sb.AppendLine("last effect: " + EffectManager.Instance.m_LastEffect);
+            sb.AppendLine("last effect: " + EffectManager.Instance.m_LastEffect + "  last sound: " + Singleton<SoundManager>.Instance.m_LastEffect);
         MatchManager_Auto auto = mm as MatchManager_Auto;
         if (auto != null && auto.CurrentResultData != null)
         {

@@ -28,6 +28,7 @@ public class AutoPlayManager : MonoBehaviour
     /// </summary>
     public void AutoPlay(int stageIndex)
     {
+        ShowLoopCount();
         GamePlayConfig.GameMode = GameMode.Stage;
         MatchManager.Instance.StartGame(stageIndex, 0);
     }
@@ -37,8 +38,19 @@ public class AutoPlayManager : MonoBehaviour
     /// </summary>
     public void AutoPlay(Stage stage)
     {
+        ShowLoopCount();
         MatchManager.Instance.m_StageIndex = 0;
         MatchManager.Instance.StartGame(DataManager.UnContractionStage(DataManager.Serialize(stage)));
+    }
+
+    /// <summary>
+    /// The cover shows no plays yet of the LoopCount set by the editor.
+    /// </summary>
+    private void ShowLoopCount()
+    {
+        MatchManager_Auto auto = MatchManager.Instance as MatchManager_Auto;
+        if (auto != null)
+            auto.AutoCover.Display(LoopCount, 0, 0, 0);
     }
 
     public void FindMachDatas()

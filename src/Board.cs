@@ -139,7 +139,7 @@ public class Board : MonoBehaviour
                 case PanelType.Ice_Cage:
                 case PanelType.Lolly_Cage:
                     m_Cage = data.paneltype;
-                    m_CageDefence = Mathf.Abs(data.defence) > 0 ? data.defence : 1;
+                    m_CageDefence = data.defence > 0 ? data.defence : 1;
                     break;
                 case PanelType.Bottle_Cage:
                     GameObject cage = new GameObject("BottleCage");

@@ -181,6 +181,7 @@ public class Item : MonoBehaviour
     {
         if (MatchManager.Instance.m_TouchState == TouchState.JellyMonDrop && JellyMon.m_BurstJellyMon != null && m_Board != null)
             JellyMon.JellyMonDrop(m_Board);
-        Swap_A = null;
+        if (!SwitchingTouch)
+            Swap_A = null;
     }
 }

@@ -438,6 +438,7 @@ public class MatchManager : MonoBehaviour
         if (!abSwitch && !baSwitch)
             B.transform.DOMove(aPos, 0.2f);
         yield return new WaitForSeconds(0.25f);
+        A.transform.position = bPos;
 
         if (abSwitch || baSwitch)
         {
@@ -454,6 +455,7 @@ public class MatchManager : MonoBehaviour
             yield break;
         }
 
+        B.transform.position = aPos;
         A.m_Board.m_Item = B;
         B.m_Board.m_Item = A;
         bool match = A.m_Board.FindMatchesAround(2).Count > 0 || B.m_Board.FindMatchesAround(2).Count > 0;
@@ -465,6 +467,8 @@ public class MatchManager : MonoBehaviour
             A.transform.DOMove(aPos, 0.2f);
             B.transform.DOMove(bPos, 0.2f);
             yield return new WaitForSeconds(0.25f);
+            A.transform.position = aPos;
+            B.transform.position = bPos;
             Item.SwitchingTouch = false;
             m_StepType = StepType.Move;
             yield break;

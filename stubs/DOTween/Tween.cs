@@ -65,15 +65,21 @@ namespace DG.Tweening
 			m_Elapsed += dt;
 			if (duration <= 0f || (loops >= 0 && m_Elapsed >= duration * loops))
 			{
-				bool backAtStart = duration > 0f && loopType == LoopType.Yoyo && loops % 2 == 0;
-				Goto(backAtStart ? 0f : duration);
-				Complete();
+				Finish();
 				return false;
 			}
 			int loop = (int)(m_Elapsed / duration);
 			float pos = m_Elapsed - loop * duration;
 			Goto(loopType == LoopType.Yoyo && loop % 2 == 1 ? duration - pos : pos);
 			return true;
+		}
+
+		/// <summary>Goes to where the last loop ends and completes.</summary>
+		internal void Finish()
+		{
+			bool backAtStart = duration > 0f && loopType == LoopType.Yoyo && loops > 0 && loops % 2 == 0;
+			Goto(backAtStart ? 0f : duration);
+			Complete();
 		}
 
 		internal void Complete()
@@ -160,10 +166,10 @@ namespace DG.Tweening
 			return new Sequence();
 		}
 
-		/// <summary>Stops every tween on the target where it is; returns how many.</summary>
+		/// <summary>Stops every tween on the target where it is (or, with complete, at its end); returns how many.</summary>
 		public static int Kill(object targetOrId, bool complete = false)
 		{
-			return TweenManager.Kill(targetOrId);
+			return TweenManager.Kill(targetOrId, complete);
 		}
 
 		public static Core.TweenerCore<Color, Color, Plugins.Options.ColorOptions> ToAlpha(Core.DOGetter<Color> getter, Core.DOSetter<Color> setter, float endValue, float duration)
@@ -197,12 +203,16 @@ namespace DG.Tweening
 			s_Tweens.Remove(t);
 		}
 
-		internal static int Kill(object target)
+		internal static int Kill(object target, bool complete)
 		{
 			int count = 0;
 			foreach (Tween t in s_Tweens.ToArray())
 			{
-				if (t.IsActive && ReferenceEquals(t.target, target)) { t.Kill(); count++; }
+				if (!t.IsActive || !ReferenceEquals(t.target, target)) continue;
+				if (complete) t.Finish();
+				t.Kill();
+				s_Tweens.Remove(t);
+				count++;
 			}
 			return count;
 		}

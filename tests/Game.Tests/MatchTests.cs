@@ -19,6 +19,8 @@ public class MatchTests
         Assert.Equal(1, MM.m_StageIndex);
         if (stage != 1)
             Host.Do("play " + stage);
+        if (TutorialManager.Instance.IsPlay)
+            TutorialManager.Instance.OnClick_Skip();
         Assert.Equal(StepType.Move, MM.m_StepType);
     }
 
@@ -167,56 +169,62 @@ public class MatchTests
         }
     }
 
-    static bool AllNew(Item[] before, System.Func<Board, bool> cells)
+    /// <summary>No new pieces come in, so a burst cell ends as an empty cell at the top of its column.</summary>
+    static void NoRefill()
     {
-        return MM.m_ListBoard.Where(cells).All(b => !before.Contains(b.m_Item));
+        foreach (Board b in MM.m_ListBoard)
+            b.m_IsCreator = false;
     }
 
-    /// <summary>A line piece bursts its row; swapping a Line_X with a Line_Y bursts the row and the
-    /// column of the swap, spends a move and counts for a special-piece mission (stage 17).</summary>
+    /// <summary>How many cells of each column are empty, as "c0 c1 ... c8".</summary>
+    static string Holes()
+    {
+        return string.Join(" ", Enumerable.Range(0, 9).Select(x => Enumerable.Range(0, 9).Count(y => B(x, y).m_Item == null)));
+    }
+
+    /// <summary>A line piece bursts its row; swapping a Line_X onto a Line_Y bursts the row and
+    /// the column of the Line_X, spends a move and counts for a special-piece mission (stage 17).</summary>
     [Fact]
     public void LinePieces_BurstTheirLineAndCombineIntoRowAndColumn()
     {
         StartStage(17);
+        NoRefill();
         Paint();
         B(4, 4).GenItem(ItemType.Line_X, ColorType.ORANGE, 0);
-        Set(ColorType.ORANGE, 2, 4, 3, 4, 5, 5);
-        Item[] before = MM.m_ListBoard.Select(b => b.m_Item).ToArray();
-        Host.Do("swap 5 5 5 4");
-        Assert.True(AllNew(before, b => b.Y == 4));
+        Set(ColorType.ORANGE, 2, 4, 3, 5);
+        Host.Do("swap 3 5 3 4");
+        Assert.Equal("1 1 1 1 1 1 1 1 1", Holes());
         Assert.Equal("OrderS Line 1/2 Bomb 0/1", MissionManager.Instance.MissionText());
 
         Paint();
         B(4, 6).GenItem(ItemType.Line_X, ColorType.RED, 0);
         B(5, 6).GenItem(ItemType.Line_Y, ColorType.BLUE, 0);
-        before = MM.m_ListBoard.Select(b => b.m_Item).ToArray();
         Host.Do("swap 4 6 5 6");
-        Assert.True(AllNew(before, b => b.Y == 6 || b.X == 5));
+        Assert.Equal("2 2 2 2 9 2 2 2 2", Holes());
         Assert.Equal(23, MM.m_CSD.limit_Move);
         Assert.Equal("OrderS Line 2/2 Bomb 0/1", MissionManager.Instance.MissionText());
         Assert.Empty(EngineHost.Errors);
     }
 
-    /// <summary>A bomb bursts the square around it; a rainbow swapped with a piece bursts every
-    /// piece of that piece's colour.</summary>
+    /// <summary>A rainbow swapped with a piece bursts every piece of that piece's colour; a bomb
+    /// bursts the square around it.</summary>
     [Fact]
-    public void BombAndRainbow_BurstTheirSquareAndColour()
+    public void BombAndRainbow_BurstTheirColourAndSquare()
     {
         StartStage(17);
+        NoRefill();
         Paint();
         B(4, 4).GenItem(ItemType.Rainbow, ColorType.None, 0);
         Set(ColorType.RED, 5, 4, 0, 0, 8, 8);
-        Item[] before = MM.m_ListBoard.Select(b => b.m_Item).ToArray();
         Host.Do("swap 4 4 5 4");
-        Assert.True(AllNew(before, b => b.X == 0 && b.Y == 0 || b.X == 8 && b.Y == 8 || b.X == 5 && b.Y == 4));
-        Assert.Same(before[1], B(1, 0).m_Item);
+        Assert.Equal("1 0 0 0 1 1 0 0 1", Holes());
+        Assert.Equal(24, MM.m_CSD.limit_Move);
 
         Paint();
         B(4, 6).GenItem(ItemType.Bomb, ColorType.ORANGE, 0);
-        Set(ColorType.ORANGE, 2, 6, 3, 6, 5, 7);
-        before = MM.m_ListBoard.Select(b => b.m_Item).ToArray();
-        Host.Do("swap 5 7 5 6");
-        Assert.True(AllNew(before, b => b.X >= 3 && b.X <= 5 && b.Y >= 5));
+        Set(ColorType.ORANGE, 2, 6, 3, 7);
+        Host.Do("swap 3 7 3 6");
+        Assert.Equal("1 0 1 3 4 4 0 0 1", Holes());
         Assert.Equal("OrderS Line 0/2 Bomb 1/1", MissionManager.Instance.MissionText());
     }
 
@@ -234,14 +242,13 @@ public class MatchTests
         Assert.Equal(2, JellyBearItem.m_Count);
 
         B(4, 1).GenItem(ItemType.Normal, ColorType.RED, 0);
-        B(7, 7).GenItem(ItemType.JellyBear, ColorType.None, 0);
-        B(7, 8).GenItem(ItemType.Normal, ColorType.RED, 0);
-        Assert.True(B(7, 8).m_IsFoodArrive);
+        B(5, 7).GenItem(ItemType.JellyBear, ColorType.None, 0);
+        Assert.True(B(5, 8).m_IsFoodArrive);
         Paint();
         Set(ColorType.ORANGE, 0, 4, 1, 4, 2, 5);
         Host.Do("swap 2 5 2 4");
         Assert.Equal("Bear 1/2", MissionManager.Instance.MissionText());
-        Assert.False(B(7, 8).m_Item is JellyBearItem);
+        Assert.False(B(5, 8).m_Item is JellyBearItem);
     }
 
     /// <summary>Stage 19: a piece in a bottle cage cannot be swapped; bursting a key opens every
@@ -324,16 +331,15 @@ public class MatchTests
         StartStage(22);
         Paint();
         Item spiral = B(1, 1).m_Item, mystery = B(5, 1).m_Item;
+        spiral.m_Value = mystery.m_Value = 77;
         ChameleonItem chameleon = (ChameleonItem)B(7, 1).m_Item;
         ColorType color = chameleon.m_Color;
         Set(ColorType.ORANGE, 0, 2, 1, 2, 2, 3);
-        B(4, 2).m_Item.SetColor(ColorType.RED);
-        B(6, 2).m_Item.SetColor(ColorType.RED);
-        B(5, 3).m_Item.SetColor(ColorType.RED);
+        Set(ColorType.RED, 4, 2, 6, 2, 5, 3);
         Host.Do("swap 2 3 2 2");
-        Assert.False(MM.m_ListBoard.Any(b => b.m_Item == spiral));
+        Assert.DoesNotContain(MM.m_ListBoard, b => b.m_Item is SpiralItem && b.m_Item.m_Value == 77);
         Host.Do("swap 5 3 5 2");
-        Assert.False(MM.m_ListBoard.Any(b => b.m_Item == mystery));
+        Assert.DoesNotContain(MM.m_ListBoard, b => b.m_Item is MysteryItem && b.m_Item.m_Value == 77);
         Assert.NotEqual(color, chameleon.m_Color);
         Assert.True(SpiralItem.m_Count + DonutItem.m_Count + MysteryItem.m_Count + ChameleonItem.m_Count > 1);
     }
@@ -378,12 +384,79 @@ public class MatchTests
         Assert.Empty(MM.List_HintItem);
 
         foreach (Board b in MM.m_ListBoard)
-            b.m_Item.SetColor((ColorType)(1 + (b.X / 2 + b.Y / 2 * 3 + (b.X + b.Y) % 2 * 0) % 5));
+            b.m_Item.SetColor((ColorType)(1 + (b.X + b.Y) % 5));
+        Assert.True(MM.ShufflingCheck());
         MM.SetStep(StepType.Mission);
         EngineHost.StepSeconds(2f);
         Assert.Equal(StepType.Move, MM.m_StepType);
         Assert.False(MM.ShufflingCheck());
         Assert.All(MM.m_ListBoard, b => Assert.Empty(b.FindMatchesAround()));
+    }
+
+    /// <summary>From stage 20 on, with collection levels above zero, the stamps show one after
+    /// another and the move stamp adds its moves; when bonus time begins the score stamp adds its
+    /// score before the remaining moves turn into bonus pieces.</summary>
+    [Fact]
+    public void CollectionStamps_AddMovesAtStartAndScoreAtBonusTime()
+    {
+        StartStage(1);
+        GameManager.Instance.m_GameData.AddMoveLevel = 1;
+        GameManager.Instance.m_GameData.AddScoreLevel = 1;
+        Host.Do("popup 50");
+        Popup_Manager.INSTANCE.Popup_Pop();
+        StageItemManager.Instance.TotalnowStage = 19;
+        Host.Do("play 20");
+        UIThreeMatchCollection stamps = UI_ThreeMatch.Instance.m_Collection;
+        Assert.True(MM.isCollectionTime);
+        Assert.Equal(20, MM.m_CSD.limit_Move);
+
+        EngineHost.StepSeconds(3f);
+        Assert.False(MM.isCollectionTime);
+        Assert.Equal(21, MM.m_CSD.limit_Move);
+        Assert.Equal("21", UI_ThreeMatch.Instance.MoveLabel.text);
+        Assert.True(stamps.Collections[0].gameObject.activeSelf);
+        Assert.Equal("collection_move", stamps.Collections[0].spriteName);
+        Assert.True(stamps.Collections[2].gameObject.activeSelf);
+        Assert.False(stamps.Collections[1].gameObject.activeSelf);
+
+        MissionManager.Instance.m_MissionNow[0] = 12;
+        Paint();
+        Set(ColorType.BLUE, 0, 4, 1, 4, 2, 5);
+        EngineHost.SendMessage(B(2, 5).m_Item.gameObject, "OnMouseDown");
+        EngineHost.SendMessage(B(2, 4).m_Item.gameObject, "OnMouseEnter");
+        for (int i = 0; i < 600 && MM.m_MatchState != MatchState.BonusTime; i++)
+            EngineHost.Step(1);
+        Assert.True(MM.isCollectionTime);
+        int score = MM.GameScore;
+        for (int i = 0; i < 600 && MM.isCollectionTime; i++)
+            EngineHost.Step(1);
+        Assert.Equal(score + 1000, MM.GameScore);
+        Assert.Equal(20, MM.m_CSD.limit_Move);
+        Host.Do("wait 10");
+        Assert.Equal(MatchState.GameClear, MM.m_MatchState);
+        Assert.Equal(0, MM.m_CSD.limit_Move);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    /// <summary>A turn whose combo went over 3 shows the combo text, which goes back to the pool
+    /// after 2 seconds; a shorter combo shows none.</summary>
+    [Fact]
+    public void ComboOverThree_ShowsTheComboTextForTwoSeconds()
+    {
+        StartStage(1);
+        MM.ComboCnt = 3;
+        MM.ComboText();
+        Assert.False(MM.IsShowComboText);
+        Assert.Empty(UI_ThreeMatch.Instance.GetComponentsInChildren<Text_Ani>());
+
+        MM.ComboCnt = 5;
+        MM.ComboText();
+        Assert.True(MM.IsShowComboText);
+        Text_Ani text = Assert.Single(UI_ThreeMatch.Instance.GetComponentsInChildren<Text_Ani>());
+        Assert.Same(text.text_spr[1], text.sel_spr);
+        EngineHost.StepSeconds(2.1f);
+        Assert.False(text.gameObject.activeSelf);
+        Assert.Equal(0, MM.ComboCnt);
     }
 }
 
