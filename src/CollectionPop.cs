@@ -83,6 +83,8 @@ public class CollectionPop : BackClickPop
 		else
 			data.AddScoreLevel++;
 		data.SaveData_PlayerPrefs();
+		FirebaseManager.Instance.LogEvent_Collection(((UIThreeMatchCollection.Collection)kind).ToString(), Level(kind));
+		GameManager.Instance.AchievementChk(AchievementType.LevelupCollection, Level(kind));
 		Init();
 	}
 

@@ -41,6 +41,7 @@ public class GameContinuePop : BackClickPop
 		SecurityPlayerPrefs.SetInt("MyGold", data.MyGold);
 		SecurityPlayerPrefs.Save();
 		GetComponent<Child_Pop>().MoveToTop();
+		FirebaseManager.Instance.LogEvent_Continue(MatchManager.Instance.m_StageIndex, 1);
 		MatchManager.Instance.ContinueGame(addmove);
 	}
 

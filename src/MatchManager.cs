@@ -733,6 +733,7 @@ public class MatchManager : MonoBehaviour
         if (m_MatchState == MatchState.Playing)
         {
             ComboCnt++;
+            m_GameMgr.AchievementChk(AchievementType.Combo, ComboCnt);
             if (sound)
                 Singleton<SoundManager>.Instance.PlayEffect("combo" + Math.Min(ComboCnt, 8));
         }

@@ -27,9 +27,10 @@ public class TutorialManager : MonoBehaviour
         MatchManager matchMgr = MatchManager.Instance;
         if (matchMgr == null || IsPlay) return;
 
-        if (matchMgr.m_MatchState == MatchState.GameClear || matchMgr.m_MatchState == MatchState.GameFail)
+        if (matchMgr.m_MatchState == MatchState.GameClear || matchMgr.m_MatchState == MatchState.GameFail
+            || !GameManager.Instance.playstatechk)
         {
-            // A finished stage shows its tutorial again when it is played once more.
+            // A finished or left stage shows its tutorial again when it is played once more.
             m_ShownStage = -1;
             isTutorial = false;
             return;

@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The world map: three parts, each with a path whose z = 0 control points are stages (the last one
+/// The world map: four parts, each with a path whose z = 0 control points are stages (the last one
 /// of a path leads into the next part), the stage button prefab with its gold box, the character
-/// and the arrival effect.
+/// and the arrival effect; on the top bar the collection button with its notice sprite.
 /// </summary>
 public static partial class ThreematchScene
 {
@@ -21,9 +22,9 @@ public static partial class ThreematchScene
         sim.speed = 1f;
         sim.worldmap = Host.Obj("worldmap", mapRoot);
         sim.panel = sim.worldmap.AddComponent<UIPanel>();
-        sim.part = new GameObject[3];
-        sim.motionPath = new MotionPath[3];
-        for (int i = 0; i < 3; i++)
+        sim.part = new GameObject[4];
+        sim.motionPath = new MotionPath[4];
+        for (int i = 0; i < 4; i++)
         {
             sim.part[i] = Host.Obj("part" + i, sim.worldmap);
             sim.part[i].transform.localPosition = new Vector3(0, 1000 * i, 0);
@@ -60,5 +61,13 @@ public static partial class ThreematchScene
         sim.StageItem = item;
         // The map shows while its screen is up (UI_WorldMap.StartUI / EndUI).
         sim.worldmap.SetActive(false);
+
+        // The collection button opens popup 50; its checker's collectionPop is left to the placeholder
+        // filling, which gives it popup 50's CollectionPop.
+        GameObject button = Shell.Button("CollectionButton", Host.Find("UI Root/UI_WorldMap"),
+            () => { Popup_Manager.INSTANCE.popup_index = 50; Popup_Manager.INSTANCE.Popup_Push(); }).gameObject;
+        CollectionEnableChecker checker = button.AddComponent<CollectionEnableChecker>();
+        Shell.SetField(checker, "m_NoticeSprite", Shell.Sprite("Notice", button, "notice"));
+        Shell.SetField(checker, "m_spriteList", new List<UISprite>());
     }
 }
