@@ -85,7 +85,7 @@ public static partial class Host
                     for (Type t = c.GetType(); t != null && t.Assembly == GameAssembly; t = t.BaseType)
                         foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         {
-                            if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
+                            if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly || f.IsDefined(typeof(HideInInspector))) continue;
                             Type ft = f.FieldType;
                             if (!typeof(GameObject).IsAssignableFrom(ft) && !typeof(Component).IsAssignableFrom(ft)) continue;
                             if (!ReferenceEquals(f.GetValue(c), null)) continue;
