@@ -13,7 +13,7 @@ public class OneButtonPopup : BackClickPop
 	public UILabel titletxt;
 	public UILabel infotxt;
 
-	public void Init()
+	public virtual void Init()
 	{
 		titletxt.text = title;
 		infotxt.text = info;

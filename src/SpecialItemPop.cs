@@ -11,10 +11,14 @@ public class SpecialItemPop : BackClickPop
 	public UILabel goldtxt;
 	public UILabel pricetxt;
 
+	protected virtual int PackageRow { get { return 0; } }
+
+	protected virtual ProductKind Product { get { return ProductKind.package_1; } }
+
 	public void Init()
 	{
 		Singleton<TableDataManager>.Instance.Load_PackageItem();
-		Packageitem package = Singleton<TableDataManager>.Instance.m_packageitem[0];
+		Packageitem package = Singleton<TableDataManager>.Instance.m_packageitem[PackageRow];
 		titletxt.text = TableDataManager.GetLocalizeText(523);
 		itemcnttxt.text = "x" + package.itemcnt.ToString();
 		goldtxt.text = package.glodcnt.ToString();
@@ -23,7 +27,7 @@ public class SpecialItemPop : BackClickPop
 
 	public void BuyClick()
 	{
-		InAppPurchaser.Instance.BuyProduct(ProductKind.package_1);
+		InAppPurchaser.Instance.BuyProduct(Product);
 	}
 
 	public void ExitClick()

@@ -4,28 +4,8 @@ using UnityEngine;
 /// Popup 43: a message and OK and Cancel.
 /// The caller sets title, info and OnOk before pushing the popup; OK closes it and runs OnOk.
 /// </summary>
-public class TwoButtonPopup : BackClickPop
+public class TwoButtonPopup : OneButtonPopup
 {
-	public string title;
-	public string info;
-	public System.Action OnOk;
-
-	public UILabel titletxt;
-	public UILabel infotxt;
-
-	public void Init()
-	{
-		titletxt.text = title;
-		infotxt.text = info;
-	}
-
-	public void OkClick()
-	{
-		Popup_Manager.INSTANCE.Popup_Pop();
-		if (OnOk != null)
-			OnOk();
-	}
-
 	public void CancelClick()
 	{
 		Popup_Manager.INSTANCE.Popup_Pop();

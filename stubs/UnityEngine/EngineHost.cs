@@ -396,7 +396,7 @@ namespace UnityEngine
                 foreach (var item in (IList)v) copy.Add(Remap(item, map, depth + 1));
                 return copy;
             }
-            if (vt.IsClass && vt.IsSerializable && !vt.Assembly.Equals(typeof(object).Assembly))
+            if (vt.IsClass && vt.IsDefined(typeof(SerializableAttribute), false) && !vt.Assembly.Equals(typeof(object).Assembly))
             {
                 var copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(vt);
                 CopyFields(v, copy, map, depth + 1);
