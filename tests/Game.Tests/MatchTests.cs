@@ -12,7 +12,7 @@ public class MatchTests
     static MatchManager MM { get { return MatchManager.Instance; } }
 
     /// <summary>A first play goes straight into stage 1; other stages start from there.</summary>
-    public static void StartStage(int stage)
+    internal static void StartStage(int stage)
     {
         TestScene.Load("Threematch");
         EngineHost.StepSeconds(3f);
@@ -26,14 +26,14 @@ public class MatchTests
 
     public static Board B(int x, int y) { return MM.m_ListBoard[x + y * Stage.Width]; }
 
-    public static void Paint()
+    internal static void Paint()
     {
         foreach (Board b in MM.m_ListBoard)
             if (b.m_Item is NormalItem && b.m_Item.m_ItemType == ItemType.Normal)
                 b.m_Item.SetColor((ColorType)(2 + (b.X + 2 * b.Y) % 4));
     }
 
-    public static void Set(ColorType color, params int[] xy)
+    internal static void Set(ColorType color, params int[] xy)
     {
         for (int i = 0; i < xy.Length; i += 2)
             B(xy[i], xy[i + 1]).m_Item.SetColor(color);
