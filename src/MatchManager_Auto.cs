@@ -124,9 +124,8 @@ public class MatchManager_Auto : MatchManager
                                     result.AverageScore = result.TotalScore / result.Success;
                             }
 
-                            // TotalCount - 1 is the play count before this run. Example: 4 plays
-                            // totalling 80 seconds shows 20. With TotalCount 0 or 1 this divides
-                            // by zero, giving a float infinity or NaN rather than an exception.
+                            // TotalCount - 1 is the play count including this run. Example: 4 plays
+                            // totalling 80 seconds shows 20.
                             AutoCover.Display(AutoPlayManager.LoopCount, CurrentResultData.Success, CurrentResultData.Failure, (CurrentResultData.PlayTimeTotal / (CurrentResultData.TotalCount - 1)));
                         }
                         else

@@ -25,18 +25,18 @@ public class TutorialManager : MonoBehaviour
     void Update()
     {
         MatchManager matchMgr = MatchManager.Instance;
-        if (matchMgr == null || IsPlay) return;
+        if (matchMgr == null) return;
 
-        if (matchMgr.m_MatchState == MatchState.GameClear || matchMgr.m_MatchState == MatchState.GameFail
-            || !GameManager.Instance.playstatechk)
+        if (!GameManager.Instance.playstatechk)
         {
-            // A finished or left stage shows its tutorial again when it is played once more.
+            // A cleared, failed or left stage ends its tutorial and shows it again when played once more.
+            OnClick_Skip();
             m_ShownStage = -1;
             isTutorial = false;
             return;
         }
 
-        if (matchMgr.m_MatchState != MatchState.Playing || m_ShownStage == matchMgr.m_StageIndex) return;
+        if (IsPlay || matchMgr.m_MatchState != MatchState.Playing || m_ShownStage == matchMgr.m_StageIndex) return;
         if (!matchMgr.GameField.activeInHierarchy) return;
 
         m_ShownStage = matchMgr.m_StageIndex;
