@@ -7,11 +7,9 @@ public class CarPortTruck : MonoBehaviour
 {
     public UISprite m_Truck;
     public UILabel m_Name;
-    public FoodTruckinfo m_Info;
 
     public void SetInfo(FoodTruckinfo info)
     {
-        m_Info = info;
         m_Truck.spriteName = "truck" + info.grade;
         m_Name.text = (info.grade + 1).ToString() + ". " + TableDataManager.GetLocalizeText(58 + info.grade);
     }

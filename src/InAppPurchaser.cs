@@ -9,8 +9,6 @@ public class InAppPurchaser : MonoBehaviour
 {
     public static InAppPurchaser Instance;
 
-    public bool m_Initialized;
-
     void Awake()
     {
         Instance = this;
@@ -20,7 +18,6 @@ public class InAppPurchaser : MonoBehaviour
     {
         Singleton<TableDataManager>.Instance.Load_Shop();
         Singleton<TableDataManager>.Instance.Load_PackageItem();
-        m_Initialized = true;
     }
 
     public void BuyProduct(ProductKind kind)

@@ -8,7 +8,6 @@ using UnityEngine;
 public class TutorialItem : MonoBehaviour
 {
     public int ID;
-    public TutorialItemType m_ItemType;
     public List<Sprite> m_ColorSprites = new List<Sprite>();
 
     [SerializeField]

@@ -78,7 +78,6 @@ public class TutorialManagerEditor : MonoBehaviour
 
             TutorialItem item = obj.GetComponent<TutorialItem>();
             item.ID = int.Parse(col[0]);
-            item.m_ItemType = type;
             item.Color = (ColorType)int.Parse(col[5]);
             m_ListItem.Add(item);
         }

@@ -3,7 +3,5 @@
 /// </summary>
 public enum eCommonPopup
 {
-    DailyRewardPop = 0,
-    OptionPop = 1,
     ShopPop = 2,
 }
