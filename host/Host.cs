@@ -106,13 +106,7 @@ public static partial class Host
 
     static IEnumerable<GameObject> AllObjects()
     {
-        return EngineHost.RootObjects.SelectMany(r => Tree(r.transform)).Select(t => t.gameObject).ToArray();
-    }
-
-    static IEnumerable<Transform> Tree(Transform t)
-    {
-        yield return t;
-        for (int i = 0; i < t.childCount; i++) foreach (var c in Tree(t.GetChild(i))) yield return c;
+        return EngineHost.RootObjects.SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).ToArray();
     }
 
     /// <summary>Reads commands until the input ends or `quit`, writing what each prints; then the game quits.</summary>

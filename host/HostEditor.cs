@@ -113,8 +113,8 @@ public static partial class Host
     static void EdPreviewCommand(string[] a, StringBuilder sb)
     {
         StagePreview preview = UnityEngine.Object.FindObjectOfType(typeof(StagePreview)) as StagePreview;
-        if (preview == null) { sb.AppendLine("no preview in this scene"); return; }
-        if (a.Length > 1 && a[1].ToLowerInvariant() == "edit" && EditorManager.Instance != null)
+        if (preview == null || EditorManager.Instance == null) { sb.AppendLine("no preview in this scene"); return; }
+        if (a.Length > 1 && a[1].ToLowerInvariant() == "edit")
             preview.Init(DataManager.Serialize(EditorManager.Instance.CSD));
         else if (a.Length > 2 && a[1].ToLowerInvariant() == "key")
             preview.InitStageKey(a[2]);

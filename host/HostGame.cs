@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -43,7 +44,7 @@ public static partial class Host
             }
             Vector3 c = sim.Character.transform.position;
             sb.AppendLine();
-            sb.AppendLine("character at (" + c.x.ToString("0.##") + ", " + c.y.ToString("0.##") + ")");
+            sb.AppendLine("character at (" + c.x.ToString("0.##", CultureInfo.InvariantCulture) + ", " + c.y.ToString("0.##", CultureInfo.InvariantCulture) + ")");
         }
 
         TimeManager tm = TimeManager.Instance;
@@ -62,7 +63,8 @@ public static partial class Host
         Commands["social"] = (args, sb) =>
         {
             sb.AppendLine("signed in " + Social.localUser.authenticated);
-            foreach (string call in GooglePlayGames.PlayGamesPlatform.Instance.Calls)
+            var platform = Social.Active;
+            foreach (string call in platform is GooglePlayGames.PlayGamesPlatform ? ((GooglePlayGames.PlayGamesPlatform)platform).Calls : ((UnityEngine.SocialPlatforms.Local)platform).Calls)
                 sb.AppendLine(call);
         };
         Commands["stage"] = (args, sb) =>

@@ -122,8 +122,13 @@ public static partial class Host
     {
         Commands["play"] = (a, sb) =>
         {
-            while (MatchManager.Instance.m_ListBoard.Count == 0)
+            for (int frame = 0; frame < 600 && !EngineHost.QuitRequested && MatchManager.Instance.m_ListBoard.Count == 0; frame++)
                 EngineHost.Step(1);
+            if (MatchManager.Instance.m_ListBoard.Count == 0)
+            {
+                sb.AppendLine("the board is not ready");
+                return;
+            }
             GameManager.Instance.SetGameState(GAMESTATE.ThreeMatch);
             GameManager.Instance.GameStart(I(a[1]), 0);
             PlayOut();

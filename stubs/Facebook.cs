@@ -44,14 +44,10 @@ namespace Facebook.Unity
 	{
 		public static AccessToken CurrentAccessToken { get; internal set; }
 
-		public string TokenString { get; private set; }
-		public string UserId { get; private set; }
 		public IEnumerable<string> Permissions { get; private set; }
 
-		internal AccessToken(string tokenString, string userId, IEnumerable<string> permissions)
+		internal AccessToken(IEnumerable<string> permissions)
 		{
-			TokenString = tokenString;
-			UserId = userId;
 			Permissions = permissions.ToList();
 		}
 	}
@@ -62,8 +58,6 @@ namespace Facebook.Unity
 
 		public static bool IsInitialized { get; private set; }
 		public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
-		/// <summary>How many times the app was reported as activated.</summary>
-		public static int Activations { get; private set; }
 		/// <summary>Test switch: the next share answers as cancelled by the user.</summary>
 		public static bool NextShareCancelled;
 
@@ -72,7 +66,6 @@ namespace Facebook.Unity
 			UnityEngine.EngineHost.Resetting += () =>
 			{
 				IsInitialized = false;
-				Activations = 0;
 				NextShareCancelled = false;
 				AccessToken.CurrentAccessToken = null;
 			};
@@ -84,10 +77,7 @@ namespace Facebook.Unity
 			if (onInitComplete != null) onInitComplete();
 		}
 
-		public static void ActivateApp()
-		{
-			if (IsInitialized) Activations++;
-		}
+		public static void ActivateApp() { }
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
 		{
@@ -98,7 +88,7 @@ namespace Facebook.Unity
 			}
 			else
 			{
-				AccessToken.CurrentAccessToken = new AccessToken(Guid.NewGuid().ToString("N"), "local-user", permissions ?? new string[0]);
+				AccessToken.CurrentAccessToken = new AccessToken(permissions ?? new string[0]);
 				result.AccessToken = AccessToken.CurrentAccessToken;
 			}
 			if (callback != null) callback(result);

@@ -3,14 +3,12 @@ public class GeneralShare
 {
 	public static string LastSubject { get; private set; }
 	public static string LastBody { get; private set; }
-	public static int ShareCount { get; private set; }
 
 	static GeneralShare()
 	{
 		UnityEngine.EngineHost.Resetting += () =>
 		{
 			LastSubject = LastBody = null;
-			ShareCount = 0;
 		};
 	}
 
@@ -18,6 +16,5 @@ public class GeneralShare
 	{
 		LastSubject = subject;
 		LastBody = body;
-		ShareCount++;
 	}
 }

@@ -7,21 +7,7 @@ namespace Com.Google.Android.Gms.Common.Api
 
 	public interface PendingResult<R> { }
 
-	/// <summary>The status of a finished call; 0 is success.</summary>
-	public class Status
-	{
-		readonly int m_Code;
-
-		public Status(int statusCode)
-		{
-			m_Code = statusCode;
-		}
-
-		public int getStatusCode()
-		{
-			return m_Code;
-		}
-	}
+	public class Status { }
 }
 
 namespace Com.Google.Android.Gms.Games.Stats

@@ -26,15 +26,7 @@ namespace GoogleMobileAds.Api
 
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize(320, 50);
-		public int Width { get; private set; }
-		public int Height { get; private set; }
-
-		public AdSize(int width, int height)
-		{
-			Width = width;
-			Height = height;
-		}
+		public static readonly AdSize Banner = new AdSize();
 	}
 
 	/// <summary>Loads at once; Show counts the showing and raises OnAdClosed as the player closing it would. One load shows once.</summary>
@@ -43,9 +35,7 @@ namespace GoogleMobileAds.Api
 		/// <summary>How many full-screen ads were shown since the engine was last reset.</summary>
 		public static int ShowCount { get; private set; }
 
-		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<EventArgs> OnAdClosed;
-		readonly string m_UnitId;
 		bool m_Loaded;
 
 		static InterstitialAd()
@@ -55,13 +45,11 @@ namespace GoogleMobileAds.Api
 
 		public InterstitialAd(string adUnitId)
 		{
-			m_UnitId = adUnitId;
 		}
 
 		public void LoadAd(AdRequest request)
 		{
 			m_Loaded = true;
-			if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
 		}
 
 		public bool IsLoaded()
@@ -85,16 +73,10 @@ namespace GoogleMobileAds.Api
 
 	public class BannerView
 	{
-		public string AdUnitId { get; private set; }
-		public AdSize Size { get; private set; }
-		public AdPosition Position { get; private set; }
 		public bool IsLoaded { get; private set; }
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
-			AdUnitId = adUnitId;
-			Size = adSize;
-			Position = position;
 		}
 
 		public void LoadAd(AdRequest request)

@@ -21,9 +21,6 @@ namespace GooglePlayGames
 
 		/// <summary>Every report and screen asked for, in order ("progress ID 100", "increment ID 1", "score BOARD 10", "show achievements", "show leaderboard [ID]").</summary>
 		public readonly List<string> Calls = new List<string>();
-		public readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
-		public readonly Dictionary<string, int> AchievementSteps = new Dictionary<string, int>();
-		public readonly Dictionary<string, long> BestScores = new Dictionary<string, long>();
 
 		public static bool DebugLogEnabled { get; set; }
 
@@ -79,8 +76,6 @@ namespace GooglePlayGames
 			if (Authenticated)
 			{
 				Calls.Add("progress " + achievementID + " " + progress);
-				double old;
-				Achievements[achievementID] = Achievements.TryGetValue(achievementID, out old) ? Math.Max(old, progress) : progress;
 			}
 			if (callback != null) callback(Authenticated);
 		}
@@ -90,20 +85,15 @@ namespace GooglePlayGames
 			if (Authenticated)
 			{
 				Calls.Add("increment " + achievementID + " " + steps);
-				int old;
-				AchievementSteps[achievementID] = (AchievementSteps.TryGetValue(achievementID, out old) ? old : 0) + steps;
 			}
 			if (callback != null) callback(Authenticated);
 		}
 
-		/// <summary>A board keeps the best score it was sent.</summary>
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
 			if (Authenticated)
 			{
 				Calls.Add("score " + board + " " + score);
-				long old;
-				if (!BestScores.TryGetValue(board, out old) || score > old) BestScores[board] = score;
 			}
 			if (callback != null) callback(Authenticated);
 		}
@@ -220,13 +210,7 @@ namespace GooglePlayGames.BasicApi
 	public enum CommonStatusCodes { Success = 0, SignInRequired = 4, NetworkError = 7, InternalError = 8, Timeout = 15 }
 	public enum Gravity { TOP = 48, BOTTOM = 80, LEFT = 3, RIGHT = 5, CENTER_HORIZONTAL = 1 }
 
-	public class PlayerStats
-	{
-		public int NumberOfPurchases;
-		public int NumberOfSessions;
-		public float AvgSessionLength;
-		public int DaysSinceLastPlayed;
-	}
+	public class PlayerStats { }
 
 	public struct PlayGamesClientConfiguration
 	{

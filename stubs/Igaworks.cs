@@ -13,7 +13,6 @@ namespace IgaworksUnityAOS.IgaworksUnityAOS.IgawLiveOpsPopupEventManager
 		readonly IgawLiveOpsPopupUnityEventListener m_Listener;
 
 		public AJPLiveOpsPopupUnityEventListener(IgawLiveOpsPopupUnityEventListener listener)
-			: base("com.igaworks.liveops.IgawLiveOpsPopupUnityEventListener")
 		{
 			m_Listener = listener;
 		}

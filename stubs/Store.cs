@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Game.Tests")]
+
 namespace Billing
 {
     public enum PurchaseResult
@@ -23,7 +25,7 @@ namespace Billing
             UnityEngine.EngineHost.Resetting += () => { s_AnswerPaid = false; Requests.Clear(); };
         }
 
-        public static void AnswerPaidForTest(bool paid)
+        internal static void AnswerPaidForTest(bool paid)
         {
             s_AnswerPaid = paid;
         }

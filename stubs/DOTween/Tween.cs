@@ -127,8 +127,7 @@ namespace DG.Tweening
 		{
 			t.inSequence = true;
 			TweenManager.Remove(t);
-			m_Entries.Add(new Entry { at = at, tween = t });
-			m_Entries.Sort((a, b) => a.at.CompareTo(b.at));
+			m_Entries.Insert(m_Entries.FindLastIndex(e => e.at <= at) + 1, new Entry { at = at, tween = t });
 			m_LastStart = at;
 			duration = Math.Max(duration, at + t.duration * Math.Max(1, t.loops));
 		}

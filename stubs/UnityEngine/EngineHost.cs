@@ -12,8 +12,6 @@ namespace UnityEngine
     {
         public static string ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static string DataFolder = Path.GetFullPath(Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? "data");
-        public static Vector3 MousePosition;
-        public static bool MouseButton;
         /// <summary>What Input.GetAxisRaw("Mouse ScrollWheel") reports.</summary>
         public static float ScrollWheel;
         /// <summary>Once per frame after Update and the coroutines (DOTween advances on it).</summary>
@@ -32,12 +30,10 @@ namespace UnityEngine
         internal static readonly List<Invocation> s_Invokes = new List<Invocation>();
         static readonly List<KeyValuePair<Object, double>> s_Destroys = new List<KeyValuePair<Object, double>>();
         static string s_PendingScene;
-        static AsyncOperation s_PendingOp;
         static int s_Hold;
         static long s_Seq;
-        internal static double s_SceneStart;
 
-        internal class Invocation { public MonoBehaviour owner; public string method; public double at; public float rate; }
+        internal class Invocation { public MonoBehaviour owner; public string method; public double at; }
 
         internal static long NextSeq() { return ++s_Seq; }
 
@@ -50,11 +46,11 @@ namespace UnityEngine
         {
             foreach (var g in s_Objects) { g.m_Destroyed = true; foreach (var c in g.m_Components) c.m_Destroyed = true; }
             s_Objects.Clear(); s_Components.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_Destroys.Clear();
-            s_PendingScene = null; s_PendingOp = null; s_Hold = 0; CurrentScene = null; QuitRequested = false;
+            s_PendingScene = null; s_Hold = 0; CurrentScene = null; QuitRequested = false;
             if (dataFolder != null) DataFolder = dataFolder;
-            Time.s_Time = Time.s_Unscaled = s_SceneStart = 0; Time.s_Frame = 0; Time.timeScale = 1f;
+            Time.s_Time = Time.s_Unscaled = 0; Time.s_Frame = 0; Time.timeScale = 1f;
             PlayerPrefs.Load();
-            Input.Clear(); MousePosition = Vector3.zero; MouseButton = false; ScrollWheel = 0f;
+            Input.Clear(); ScrollWheel = 0f;
             Random.InitState(seed);
             Social.Reset(); Application.OpenedUrls.Clear(); Screen.Reset(); Errors.Clear();
             Resetting?.Invoke();
@@ -66,19 +62,13 @@ namespace UnityEngine
             foreach (var root in RootObjects) if (!root.m_KeepOnLoad) DestroyNow(root);
             Compact();
             CurrentScene = name;
-            s_SceneStart = Time.s_Time;
             s_Hold++;
             try { build(); }
             finally { s_Hold--; }
-            if (s_PendingOp != null) { s_PendingOp.isDone = true; s_PendingOp = null; }
             if (s_Hold == 0) foreach (var c in s_Components.ToArray()) Refresh(c);
         }
 
-        internal static AsyncOperation RequestScene(string name)
-        {
-            s_PendingScene = name;
-            return s_PendingOp = new AsyncOperation();
-        }
+        internal static void RequestScene(string name) { s_PendingScene = name; }
 
         public static void PressKey(KeyCode key) { Input.s_Pending.Add(key); }
 
@@ -105,7 +95,6 @@ namespace UnityEngine
             RunCoroutines(false);
             RunInvokes();
             try { Tick?.Invoke(); } catch (Exception e) { Report(e, null, "Tick"); }
-            Broadcast("LateUpdate");
             RunCoroutines(true);
             ProcessDestroys();
             if (s_PendingScene != null) { string n = s_PendingScene; s_PendingScene = null; LoadScene(n); }
@@ -138,8 +127,8 @@ namespace UnityEngine
             foreach (var inv in s_Invokes.ToArray())
             {
                 if (!s_Invokes.Contains(inv) || inv.at > Time.s_Time + 1e-6) continue;
-                if (inv.rate > 0f) inv.at += inv.rate; else s_Invokes.Remove(inv);
-                if (inv.owner.m_Destroyed) { s_Invokes.Remove(inv); continue; }
+                s_Invokes.Remove(inv);
+                if (inv.owner.m_Destroyed) continue;
                 var m = FindMethod(inv.owner.GetType(), inv.method, 0);
                 if (m == null) { Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called."); continue; }
                 Call(inv.owner, m, null, inv.method);
@@ -365,11 +354,13 @@ namespace UnityEngine
             return g;
         }
 
+        /// <summary>Game types copy their serialized fields only (public or [SerializeField], not [NonSerialized]); stand-ins copy all.</summary>
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)
         {
             for (Type t = src.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    if (t.Assembly != typeof(Object).Assembly && (f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField))))) continue;
                     Type ft = f.FieldType;
                     if (typeof(Delegate).IsAssignableFrom(ft)) continue;
                     if (ft.IsGenericType && typeof(IEnumerable).IsAssignableFrom(ft) && ft.GetGenericTypeDefinition() != typeof(List<>)) continue;

@@ -15,7 +15,6 @@ namespace UnityEngine.EventSystems
     public class BaseEventData : AbstractEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-        public GameObject selectedObject { get; set; }
     }
 
     public class PointerEventData : BaseEventData
@@ -24,10 +23,6 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public InputButton button { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public Vector2 position { get; set; }
-        public int pointerId { get; set; }
-        public int clickCount { get; set; }
     }
 
     public class UIBehaviour : MonoBehaviour

@@ -42,7 +42,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public void SetActive(bool value)
         {
@@ -87,7 +86,6 @@ namespace UnityEngine
         public Component GetComponent(string type) { return m_Components.FirstOrDefault(c => !c.m_Destroyed && c.GetType().Name == type); }
         public T[] GetComponents<T>() { return m_Components.Where(c => !c.m_Destroyed && c is T).Cast<T>().ToArray(); }
         public Component[] GetComponents(Type type) { return m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray(); }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
@@ -107,33 +105,11 @@ namespace UnityEngine
             list.AddRange(go.m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)));
             foreach (var ch in t.m_Children.ToArray()) Collect(ch, type, includeInactive, list);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-            {
-                if (!t.gameObject.activeInHierarchy) continue;
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
-        }
 
         public void SendMessage(string methodName) { EngineHost.SendMessage(this, methodName); }
         public void SendMessage(string methodName, object value) { EngineHost.SendMessage(this, methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { EngineHost.SendMessage(this, methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { EngineHost.SendMessage(this, methodName); }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var go in m_Transform.Subtree().Select(t => t.gameObject).ToArray())
-                if (parameter == null) EngineHost.SendMessage(go, methodName); else EngineHost.SendMessage(go, methodName, parameter);
-        }
 
         public static GameObject Find(string name)
         {
@@ -150,9 +126,6 @@ namespace UnityEngine
             }
             return EngineHost.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) { return EngineHost.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
     }
 
     public class Component : Object
@@ -164,7 +137,6 @@ namespace UnityEngine
         public Transform transform { get { return m_GameObject?.m_Transform; } }
         public override string name { get { return m_GameObject?.name; } set { if (m_GameObject != null) m_GameObject.name = value; } }
         public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
-        public bool CompareTag(string tag) { return m_GameObject.tag == tag; }
         internal virtual bool EnabledSelf { get { return true; } }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
@@ -172,19 +144,15 @@ namespace UnityEngine
         public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
         public Component[] GetComponents(Type type) { return m_GameObject.GetComponents(type); }
-        public bool TryGetComponent<T>(out T component) { return m_GameObject.TryGetComponent(out component); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
         public Component GetComponentInChildren(Type type) { return m_GameObject.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return m_GameObject.GetComponentsInChildren(type, includeInactive); }
-        public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
         public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value); }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_GameObject.BroadcastMessage(methodName, parameter, options); }
     }
 
     public class Behaviour : Component

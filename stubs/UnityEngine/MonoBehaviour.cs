@@ -2,15 +2,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) return null;
@@ -24,31 +20,11 @@ namespace UnityEngine
             co.Advance();
             return co;
         }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var m = EngineHost.FindMethod(GetType(), methodName, value == null ? 0 : 1);
-            return StartCoroutine((IEnumerator)m?.Invoke(this, value == null ? null : new[] { value }));
-        }
         public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in EngineHost.s_Coroutines.Where(c => c.m_Owner == this && c.m_Stack.Count > 0 && c.m_Stack.Last() == routine).ToArray()) c.Stop();
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var c in EngineHost.s_Coroutines.Where(c => c.m_Owner == this && c.m_Stack.Count > 0 && c.m_Stack.Last().GetType().Name.StartsWith("<" + methodName + ">")).ToArray()) c.Stop();
-        }
         public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
 
-        public void Invoke(string methodName, float time) { EngineHost.s_Invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, at = Time.timeAsDouble + time, rate = -1 }); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.s_Invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, at = Time.timeAsDouble + time, rate = repeatRate }); }
+        public void Invoke(string methodName, float time) { EngineHost.s_Invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, at = Time.timeAsDouble + time }); }
         public void CancelInvoke() { EngineHost.s_Invokes.RemoveAll(i => i.owner == (object)this); }
-        public void CancelInvoke(string methodName) { EngineHost.s_Invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
-        public bool IsInvoking() { return EngineHost.s_Invokes.Any(i => i.owner == (object)this); }
-        public bool IsInvoking(string methodName) { return EngineHost.s_Invokes.Any(i => i.owner == (object)this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -61,6 +37,7 @@ namespace UnityEngine
         internal object m_Wait;
         internal double m_Until;
         internal bool m_Done;
+        int m_Frame = -1;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { m_Owner = owner; m_Stack.Push(routine); }
 
@@ -70,9 +47,10 @@ namespace UnityEngine
         internal bool Ready(bool endOfFrame)
         {
             if (m_Done) return false;
+            if (m_Wait is WaitForEndOfFrame) return endOfFrame;
+            if (m_Frame == Time.frameCount) return false;
             switch (m_Wait)
             {
-                case WaitForEndOfFrame _: return endOfFrame;
                 case WaitForSeconds _: return !endOfFrame && Time.timeAsDouble >= m_Until - 1e-6;
                 case Coroutine co: return !endOfFrame && co.m_Done;
                 default: return !endOfFrame;
@@ -82,6 +60,7 @@ namespace UnityEngine
         internal void Advance()
         {
             m_Wait = null;
+            m_Frame = Time.frameCount;
             while (!m_Done && m_Stack.Count > 0)
             {
                 var top = m_Stack.Peek();
@@ -103,7 +82,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public class WaitForSeconds : YieldInstruction
     {
@@ -136,26 +114,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
-    /// <summary>A scene load in progress; scene loads here finish at the end of the frame.</summary>
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0.9f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-    }
+    /// <summary>Only named by the game (a field of Splash); scene loads here finish at the end of the frame.</summary>
+    public class AsyncOperation : YieldInstruction { }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
         public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && m_Destroyed); }
         public override int GetHashCode() { return m_Seq.GetHashCode(); }
         internal Object CloneAsset() { var o = (Object)MemberwiseClone(); o.m_Seq = EngineHost.NextSeq(); o.m_Destroyed = false; return o; }
-        public int GetInstanceID() { return (int)m_Seq; }
 
         static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.m_Destroyed; }
         public static bool operator ==(Object x, Object y)
@@ -49,7 +48,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { EngineHost.QueueDestroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { EngineHost.QueueDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -73,7 +71,6 @@ namespace UnityEngine
         }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -84,36 +81,17 @@ namespace UnityEngine
         public readonly float min, max;
         public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
     }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute
     {
         public Type m_Type0, m_Type1;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
         public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 
     /// <summary>Logs go to standard error, so the host's printed screen stays apart from them.</summary>
     public static class Debug
     {
         public static bool Quiet;
-        static void Write(string kind, object message) { if (!Quiet) Console.Error.WriteLine(kind + (message ?? "Null")); }
-        public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
-        public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-        public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
-        public static void LogException(Exception exception) { Write("Exception: ", exception); }
-        public static void Assert(bool condition) { if (!condition) Write("Assertion failed", ""); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void LogError(object message) { if (!Quiet) Console.Error.WriteLine("Error: " + (message ?? "Null")); }
     }
 }

@@ -1,9 +1,7 @@
-// Stand-in for the game engine's Resources (text files under EngineHost.ResourcesFolder), TextAsset, Sprite, Texture2D (with PNG encoding) and PlayerPrefs (kept in a file in EngineHost.DataFolder).
+// Stand-in for the game engine's Resources (text files under EngineHost.ResourcesFolder), TextAsset, Sprite, Texture2D and PlayerPrefs (kept in a file in EngineHost.DataFolder).
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
-using System.Linq;
 using Newtonsoft.Json;
 
 namespace UnityEngine
@@ -24,7 +22,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static void UnloadUnusedAssets() { }
     }
 
     public class TextAsset : Object
@@ -41,7 +38,6 @@ namespace UnityEngine
                 return System.Text.Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
             }
         }
-        public byte[] bytes { get { return m_Bytes; } }
         public override string ToString() { return text; }
     }
 
@@ -51,18 +47,14 @@ namespace UnityEngine
         public Sprite() { }
         public Sprite(string name) { this.name = name; }
         public Rect rect { get; set; } = new Rect(0, 0, 100, 100);
-        public Texture2D texture { get; set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(texture?.name) { texture = texture, rect = rect }; }
     }
 
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
     }
 
     public sealed class Texture2D : Texture
@@ -71,12 +63,9 @@ namespace UnityEngine
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
-            this.width = width; this.height = height; format = textureFormat;
+            this.width = width; this.height = height;
             m_Pixels = new Color32[width * height];
         }
-        public TextureFormat format { get; private set; }
-        public Color GetPixel(int x, int y) { return m_Pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color c) { m_Pixels[y * width + x] = c; }
         /// <summary>Nothing is drawn, so the screen reads as opaque black.</summary>
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
         {
@@ -85,35 +74,12 @@ namespace UnityEngine
                     if (x + destX < width && y + destY < height) m_Pixels[(y + destY) * width + x + destX] = new Color32(0, 0, 0, 255);
         }
         public void Apply() { }
+        /// <summary>There is no image codec here: the pixels' raw RGBA bytes.</summary>
         public byte[] EncodeToPNG()
         {
-            var raw = new MemoryStream();
-            for (int y = height - 1; y >= 0; y--)
-            {
-                raw.WriteByte(0);
-                for (int x = 0; x < width; x++) { var p = m_Pixels[y * width + x]; raw.Write(new[] { p.r, p.g, p.b, p.a }, 0, 4); }
-            }
-            var z = new MemoryStream();
-            using (var zs = new ZLibStream(z, CompressionLevel.Optimal, true)) raw.WriteTo(zs);
-            var png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-            Chunk(png, "IHDR", Be(width).Concat(Be(height)).Concat(new byte[] { 8, 6, 0, 0, 0 }).ToArray());
-            Chunk(png, "IDAT", z.ToArray());
-            Chunk(png, "IEND", new byte[0]);
-            return png.ToArray();
-        }
-        static byte[] Be(int v) { return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }; }
-        static void Chunk(Stream s, string type, byte[] data)
-        {
-            byte[] head = System.Text.Encoding.ASCII.GetBytes(type);
-            s.Write(Be(data.Length), 0, 4); s.Write(head, 0, 4); s.Write(data, 0, data.Length);
-            uint c = 0xFFFFFFFF;
-            foreach (byte b in head.Concat(data))
-            {
-                c ^= b;
-                for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
-            }
-            s.Write(Be((int)~c), 0, 4);
+            var bytes = new byte[m_Pixels.Length * 4];
+            for (int i = 0; i < m_Pixels.Length; i++) { var p = m_Pixels[i]; bytes[4 * i] = p.r; bytes[4 * i + 1] = p.g; bytes[4 * i + 2] = p.b; bytes[4 * i + 3] = p.a; }
+            return bytes;
         }
     }
 
@@ -123,7 +89,6 @@ namespace UnityEngine
         class Store
         {
             public Dictionary<string, int> Ints = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats = new Dictionary<string, float>();
             public Dictionary<string, string> Strings = new Dictionary<string, string>();
         }
         static Store s = new Store();
@@ -140,13 +105,9 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { DeleteKey(key); s.Ints[key] = value; }
-        public static void SetFloat(string key, float value) { DeleteKey(key); s.Floats[key] = value; }
         public static void SetString(string key, string value) { DeleteKey(key); s.Strings[key] = value; }
         public static int GetInt(string key, int defaultValue = 0) { return s.Ints.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return s.Floats.TryGetValue(key, out var v) ? v : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return s.Strings.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static bool HasKey(string key) { return s.Ints.ContainsKey(key) || s.Floats.ContainsKey(key) || s.Strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { s.Ints.Remove(key); s.Floats.Remove(key); s.Strings.Remove(key); }
-        public static void DeleteAll() { s = new Store(); }
+        public static void DeleteKey(string key) { s.Ints.Remove(key); s.Strings.Remove(key); }
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for the game engine's Social API (UnityEngine.Social and UnityEngine.SocialPlatforms): a local player that signs in; achievements and scores are recorded.
+// Stand-in for the game engine's Social API (UnityEngine.Social and UnityEngine.SocialPlatforms): a local player that signs in; Google Play Games' platform records the reports.
 using System;
-using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
@@ -14,7 +13,7 @@ namespace UnityEngine
         public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
         public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
         public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
-        internal static void Reset() { s_Active = null; Local.Achievements.Clear(); Local.Scores.Clear(); Local.Shown.Clear(); }
+        internal static void Reset() { s_Active = null; }
     }
 }
 
@@ -52,29 +51,17 @@ namespace UnityEngine.SocialPlatforms
         public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
     }
 
-    /// <summary>The default platform: keeps what was reported, in order, where the host can print it.</summary>
+    /// <summary>The default platform: a report goes through once the player is signed in and is recorded, as the screens shown are.</summary>
     public class Local : ISocialPlatform
     {
-        public static readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
-        public static readonly List<KeyValuePair<string, long>> Scores = new List<KeyValuePair<string, long>>();
-        /// <summary>"achievements" / "leaderboard" each time that screen was asked for.</summary>
-        public static readonly List<string> Shown = new List<string>();
         readonly LocalUser m_User = new LocalUser();
+        public readonly System.Collections.Generic.List<string> Calls = new System.Collections.Generic.List<string>();
         public ILocalUser localUser { get { return m_User; } }
-        public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-        {
-            bool ok = m_User.authenticated;
-            if (ok) Achievements[achievementID] = Math.Max(progress, Achievements.TryGetValue(achievementID, out var p) ? p : 0);
-            callback?.Invoke(ok);
-        }
-        public void ReportScore(long score, string board, Action<bool> callback)
-        {
-            bool ok = m_User.authenticated;
-            if (ok) Scores.Add(new KeyValuePair<string, long>(board, score));
-            callback?.Invoke(ok);
-        }
-        public void ShowAchievementsUI() { Shown.Add("achievements"); }
-        public void ShowLeaderboardUI() { Shown.Add("leaderboard"); }
+        public void ReportProgress(string achievementID, double progress, Action<bool> callback) { Record("progress " + achievementID + " " + progress, callback); }
+        public void ReportScore(long score, string board, Action<bool> callback) { Record("score " + board + " " + score, callback); }
+        public void ShowAchievementsUI() { Record("show achievements", null); }
+        public void ShowLeaderboardUI() { Record("show leaderboard", null); }
+        void Record(string call, Action<bool> callback) { if (m_User.authenticated) Calls.Add(call); callback?.Invoke(m_User.authenticated); }
     }
 }
 

@@ -13,14 +13,9 @@ namespace UnityEngine
         public static double timeAsDouble { get { return s_Time; } }
         public static double realtimeSinceStartupAsDouble { get { return s_Unscaled; } }
         public static float time { get { return (float)s_Time; } }
-        public static float unscaledTime { get { return (float)s_Unscaled; } }
         public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
-        public static float timeSinceLevelLoad { get { return (float)(s_Time - EngineHost.s_SceneStart); } }
         public static float deltaTime { get { return FrameSeconds * timeScale; } }
-        public static float unscaledDeltaTime { get { return FrameSeconds; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get; set; } = FrameSeconds;
-        public static float fixedTime { get { return (float)s_Time; } }
         public static int frameCount { get { return s_Frame; } }
     }
 
@@ -28,34 +23,22 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 720;
         public static int height { get; private set; } = 1280;
-        public static float dpi { get { return 320f; } }
         public static bool fullScreen { get; set; }
-        public static int sleepTimeout { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; fullScreen = fullscreen; }
         internal static void Reset() { width = 720; height = 1280; fullScreen = false; }
     }
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
         /// <summary>Every URL the game asked to open, in order (nothing is opened).</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
         public static string dataPath { get { return EngineHost.DataFolder; } }
-        public static string persistentDataPath { get { return EngineHost.DataFolder; } }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static string version { get { return "1.0"; } }
         public static string identifier { get { return "game"; } }
-        public static int targetFrameRate { get; set; } = 60;
-        public static bool runInBackground { get; set; }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static void OpenURL(string url) { OpenedUrls.Add(url); }
         public static void Quit() { EngineHost.Quit(); }
     }
@@ -63,26 +46,15 @@ namespace UnityEngine
     public static class Input
     {
         internal static readonly HashSet<KeyCode> s_Pending = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>();
-        internal static bool s_MousePrev, s_MouseNow;
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool anyKeyDown { get { return s_Down.Count > 0 || GetMouseButtonDown(0); } }
         public static float GetAxisRaw(string axisName) { return axisName == "Mouse ScrollWheel" ? EngineHost.ScrollWheel : 0f; }
-        public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
-        public static Vector3 mousePosition { get { return EngineHost.MousePosition; } }
-        public static bool GetMouseButton(int button) { return button == 0 && s_MouseNow; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && s_MouseNow && !s_MousePrev; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && !s_MouseNow && s_MousePrev; }
-        public static int touchCount { get { return 0; } }
-        public static bool multiTouchEnabled { get; set; }
 
         internal static void BeginFrame()
         {
             s_Down.Clear(); s_Down.UnionWith(s_Pending); s_Pending.Clear();
-            s_MousePrev = s_MouseNow; s_MouseNow = EngineHost.MouseButton;
         }
-        internal static void Clear() { s_Pending.Clear(); s_Down.Clear(); s_MousePrev = s_MouseNow = false; }
+        internal static void Clear() { s_Pending.Clear(); s_Down.Clear(); }
     }
 
     public enum KeyCode

@@ -5,15 +5,11 @@ namespace UnityEngine.UI
     {
         Color m_Color = Color.white;
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform { get { return gameObject.EnsureRectTransform(); } }
         public virtual void SetNativeSize() { }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-        public bool maskable { get; set; } = true;
-    }
+    public abstract class MaskableGraphic : Graphic { }
 
     public class Image : MaskableGraphic
     {
@@ -31,6 +27,5 @@ namespace UnityEngine.UI
     {
         string m_Text = "";
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public int fontSize { get; set; } = 14;
     }
 }
