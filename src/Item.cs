@@ -49,23 +49,7 @@ public class Item : MonoBehaviour
     /// <summary>Pieces that make lines with pieces of their colour.</summary>
     public bool IsMatchable
     {
-        get
-        {
-            switch (m_ItemType)
-            {
-                case ItemType.Normal:
-                case ItemType.Line_X:
-                case ItemType.Line_Y:
-                case ItemType.Line_C:
-                case ItemType.Bomb:
-                case ItemType.Butterfly:
-                case ItemType.TimeBomb:
-                case ItemType.Chameleon:
-                case ItemType.Key:
-                    return m_Color != ColorType.None;
-            }
-            return false;
-        }
+        get { return m_ItemType != ItemType.JellyMon && MatchManager.HasColor(m_ItemType) && m_Color != ColorType.None; }
     }
 
     /// <summary>Pieces bonus time bursts at the end.</summary>
