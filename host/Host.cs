@@ -10,7 +10,7 @@ using UnityEngine;
 /// <summary>
 /// Does the engine's part around the game: registers the scene builders, fills the serialized references a
 /// builder left empty, runs typed commands (one per line) and prints what the screen shows.
-/// Each part's owner adds its commands and its piece of `show` through the partial hooks below.
+/// The game, match, popup and editor files add their commands and their piece of `show` through the partial hooks below.
 /// </summary>
 public static partial class Host
 {

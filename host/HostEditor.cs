@@ -128,10 +128,6 @@ public static partial class Host
 
     static void EdTutorialCommand(string[] a, StringBuilder sb)
     {
-        TutorialManager tm = TutorialManager.Instance;
-        if (tm != null)
-            sb.AppendLine("tutorial manager: " + (tm.IsPlay ? "showing" : "off") + (tm.isTutorial ? ", tutorial stage" : ""));
-
         TutorialManagerEditor tme = TutorialManagerEditor.Instance;
         if (tme == null) { sb.AppendLine("no tutorial editor in this scene"); return; }
         switch (a[1].ToLowerInvariant())

@@ -40,8 +40,6 @@ public class EffectManager : MonoBehaviour
     private void Show(GameObject prefab, Vector3 pos, string name)
     {
         m_LastEffect = name;
-        if (prefab == null)
-            return;
         GameObject effect = ObjectPool.Instance.GetObject(prefab, transform);
         effect.transform.position = pos;
         StartCoroutine(Co_Restore(effect));

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Marketing events: a first-time event is sent once per device (remembered in PlayerPrefs).
@@ -7,8 +6,6 @@ using System.Collections.Generic;
 public class IGAWorks_Manager : MonoBehaviour
 {
     public static IGAWorks_Manager instance;
-
-    public List<string> m_SentEvents = new List<string>();
 
     void Awake()
     {
@@ -20,6 +17,5 @@ public class IGAWorks_Manager : MonoBehaviour
         if (PlayerPrefs.GetInt("Adbrix_" + s, 0) == 1)
             return;
         PlayerPrefs.SetInt("Adbrix_" + s, 1);
-        m_SentEvents.Add(s);
     }
 }

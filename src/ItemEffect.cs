@@ -1,16 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// A pooled piece-burst effect; it keeps the colour and place of the last burst.
+/// A pooled piece-burst effect, placed where the last burst was.
 /// </summary>
 public class ItemEffect : MonoBehaviour
 {
-    public ColorType m_Color;
     public bool isPlaying;
 
     public void BurstEffect(Vector3 pos, ColorType color)
     {
-        m_Color = color;
         transform.position = pos;
         isPlaying = true;
         gameObject.SetActive(true);

@@ -171,7 +171,7 @@ public class MatchManager : MonoBehaviour
     /// </summary>
     private void CollectionStart()
     {
-        if (m_StageIndex < 20 || m_GameMgr == null || m_UIMgr.m_Collection == null)
+        if (m_StageIndex < 20)
             return;
         m_UIMgr.m_Collection.SetAnimation(0);
         isCollectionTime = m_GameMgr.m_GameData.AddMoveLevel > 0 && CollectionPop.m_Collections.Count > 0
@@ -765,14 +765,11 @@ public class MatchManager : MonoBehaviour
             if (ComboCnt > 3)
             {
                 IsShowComboText = true;
-                if (m_ComboTextPrefab != null)
-                {
-                    Text_Ani text = ObjectPool.Instance.GetObject<Text_Ani>(m_ComboTextPrefab, m_UIMgr.transform);
-                    text.SetTextAni(Math.Min(ComboCnt - 4, text.text_spr.Count - 1));
-                }
+                Text_Ani text = ObjectPool.Instance.GetObject<Text_Ani>(m_ComboTextPrefab, m_UIMgr.transform);
+                text.SetTextAni(Math.Min(ComboCnt - 4, text.text_spr.Count - 1));
                 Singleton<SoundManager>.Instance.PlayEffect("good");
             }
-            ComboCnt = 0;
+            ComboCnt = 1;
         }
         else if (m_MatchState == MatchState.BonusTime)
         {
@@ -955,8 +952,7 @@ public class MatchManager : MonoBehaviour
 
     public void Anlytics_BonusTime()
     {
-        if (FirebaseManager.Instance != null)
-            FirebaseManager.Instance.LogEvent_RemainMove(m_StageIndex, m_CSD.limit_Move);
+        FirebaseManager.Instance.LogEvent_RemainMove(m_StageIndex, m_CSD.limit_Move);
     }
 
     /// <summary>
@@ -966,7 +962,7 @@ public class MatchManager : MonoBehaviour
     public void BonusTime()
     {
         m_RemainMove = m_CSD.limit_Move;
-        if (m_StageIndex >= 20 && m_GameMgr != null && m_UIMgr.m_Collection != null && m_GameMgr.m_GameData.AddScoreLevel > 0
+        if (m_StageIndex >= 20 && m_GameMgr.m_GameData.AddScoreLevel > 0
             && CollectionPop.m_Collections.Count > 2)
         {
             isCollectionTime = true;

@@ -30,8 +30,7 @@ public class TimeBombItem : Item
 
     private void ShowCount()
     {
-        if (m_CountText != null)
-            m_CountText.text = m_Value.ToString();
+        m_CountText.text = m_Value.ToString();
     }
 
     public override void Brust(Action Complete)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Builds the game scene in code, as the engine would load it. Each part of the scene is built in
-/// its own file; parts that are not there yet are left out.
+/// its own file: core, world map, car port, match board, popups and tutorial.
 /// </summary>
 public static partial class ThreematchScene
 {

@@ -16,11 +16,6 @@ public abstract class UITweener : MonoBehaviour
 		Play(true);
 	}
 
-	public void PlayReverse()
-	{
-		Play(false);
-	}
-
 	public void Play(bool forward)
 	{
 		m_Direction = forward ? 1f : -1f;

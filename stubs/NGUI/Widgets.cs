@@ -46,7 +46,6 @@ public abstract class UIBasicSprite : UIWidget
 
 public class UISprite : UIBasicSprite
 {
-	public UIAtlas atlas;
 	string m_SpriteName;
 
 	public string spriteName
@@ -59,7 +58,6 @@ public class UISprite : UIBasicSprite
 public class UILabel : UIWidget
 {
 	string m_Text = "";
-	public int fontSize = 16;
 
 	public string text
 	{

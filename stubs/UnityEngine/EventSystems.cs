@@ -8,8 +8,6 @@ namespace UnityEngine.EventSystems
 
     public abstract class AbstractEventData
     {
-        public bool used { get; private set; }
-        public void Use() { used = true; }
     }
 
     public class BaseEventData : AbstractEventData

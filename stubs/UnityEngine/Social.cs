@@ -67,11 +67,8 @@ namespace UnityEngine.SocialPlatforms
 
 namespace UnityEngine.SocialPlatforms.GameCenter
 {
-    /// <summary>Game Center's platform, which here is the local one.</summary>
-    public class GameCenterPlatform : Local
-    {
-        public static void ShowDefaultAchievementCompletionBanner(bool value) { }
-    }
+    /// <summary>Only the namespace is used; this marks it.</summary>
+    internal static class GameCenterNamespace { }
 }
 
 namespace UnityEngine.Networking

@@ -38,7 +38,6 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static string identifier { get { return "game"; } }
         public static void OpenURL(string url) { OpenedUrls.Add(url); }
         public static void Quit() { EngineHost.Quit(); }
     }

@@ -456,7 +456,7 @@ public class MatchTests
         Assert.Same(text.text_spr[1], text.sel_spr);
         EngineHost.StepSeconds(2.1f);
         Assert.False(text.gameObject.activeSelf);
-        Assert.Equal(0, MM.ComboCnt);
+        Assert.Equal(1, MM.ComboCnt);
     }
 }
 
