@@ -130,12 +130,23 @@ public class MatchTests
         Assert.Equal(FailType.Limit_Move, MissionManager.Instance.m_FailType);
         Assert.Equal(4, Top());
 
-        GameManager.Instance.m_GameData.MyGold = 1000;
-        MM.ContinueGame(5);
+        // Too little gold opens the shop over it; enough buys the moves and plays on.
+        GameData data = GameManager.Instance.m_GameData;
+        int price = TableDataManager.Instance.m_buyprice.First(r => r.type == "continue").buyprice;
+        data.MyGold = price - 1;
+        Host.Do("click Popups/Popup4/BuyButton");
+        EngineHost.StepSeconds(0.3f);
+        Assert.Equal(new[] { 2, 4 }, Popup_Manager.INSTANCE.popup_stack.ToArray());
+        Assert.Equal(price - 1, data.MyGold);
+        Host.Do("key escape");
+        data.MyGold = price;
+        Host.Do("click Popups/Popup4/BuyButton");
+        Assert.Empty(Popup_Manager.INSTANCE.popup_stack);
+        Assert.Equal(0, data.MyGold);
         EngineHost.StepSeconds(1f);
         Assert.Equal(MatchState.Playing, MM.m_MatchState);
         Assert.Equal(StepType.Move, MM.m_StepType);
-        Assert.Equal(5, MM.m_CSD.limit_Move);
+        Assert.Equal(Popup_Manager.INSTANCE.popup_list[4].GetComponent<GameContinuePop>().addmove, MM.m_CSD.limit_Move);
     }
 
     /// <summary>Matches of more than three, or of other shapes, leave one special piece (made where the

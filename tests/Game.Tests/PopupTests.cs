@@ -102,6 +102,13 @@ public class PopupTests
         Assert.Equal(Data.MyGold, SecurityPlayerPrefs.GetInt("MyGold", 0));
         Assert.False(TimeManager.Instance.DailyCheck());
 
+        // Showing the map again the same day does not open it again.
+        GameManager.Instance.SetGameState(GAMESTATE.CarPort);
+        GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
+        EngineHost.StepSeconds(0.5f);
+        Assert.DoesNotContain(0, Stack());
+        CloseAll();
+
         // The next day's row gives items of its kind.
         int items = Data.MyItemCnt[item.reward1];
         TestScene.Do("popup 0");
@@ -248,31 +255,5 @@ public class PopupTests
         Assert.Equal(new[] { 1 }, Stack());
         Assert.Equal(TableDataManager.GetLocalizeText(403), Text("Popups/Popup1/LanguageButton"));
         Assert.Equal(TableDataManager.GetLocalizeText(501), Text("Popups/Popup1/titletxt"));
-    }
-
-    [Fact]
-    public void Continue_buys_moves_with_gold_or_opens_the_shop()
-    {
-        StartOnMap();
-        CloseAll();
-        StageItemManager.Instance.NextStagePlay();
-        EngineHost.StepSeconds(3f);
-        TutorialManager.Instance.OnClick_Skip();
-        int price = Table.m_buyprice.First(r => r.type == "continue").buyprice;
-        int moves = MatchManager.Instance.m_CSD.limit_Move;
-        Data.MyGold = price - 1;
-        TestScene.Do("popup 4");
-        TestScene.Do("click Popups/Popup4/BuyButton");
-        EngineHost.StepSeconds(0.3f);
-        Assert.Equal(new[] { 2, 4 }, Stack());
-        Assert.Equal(price - 1, Data.MyGold);
-
-        TestScene.Do("key escape");
-        Data.MyGold = price;
-        TestScene.Do("click Popups/Popup4/BuyButton");
-        Assert.Empty(Stack());
-        Assert.Equal(0, Data.MyGold);
-        Assert.Equal(moves + PM.popup_list[4].GetComponent<GameContinuePop>().addmove, MatchManager.Instance.m_CSD.limit_Move);
-        Assert.Equal(MatchState.Playing, MatchManager.Instance.m_MatchState);
     }
 }

@@ -82,22 +82,6 @@ public class ServicesTests
     }
 
     [Fact]
-    public void DailyReward_ShowsOnceADay()
-    {
-        OnMap(() => PlayerPrefs.SetString("dailyRewardDate", DateTime.Now.AddMinutes(-1).ToString("yyyy/MM/dd HH:mm:ss")));
-        EngineHost.StepSeconds(0.5f);
-        Assert.Equal(0, Popup_Manager.INSTANCE.popup_stack.Peek());
-        Host.Do("click Popups/Popup0/OkButton");
-        Assert.Empty(Popup_Manager.INSTANCE.popup_stack);
-        Assert.False(TimeManager.Instance.DailyCheck());
-
-        GameManager.Instance.SetGameState(GAMESTATE.CarPort);
-        GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
-        EngineHost.StepSeconds(0.5f);
-        Assert.Empty(Popup_Manager.INSTANCE.popup_stack);
-    }
-
-    [Fact]
     public void ReturningToTheApp_ShowsAFullAdOnlyAfterTheCooldown()
     {
         OnMap(() => PlayerPrefs.SetInt("CurrenPart", 2));
