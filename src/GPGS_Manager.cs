@@ -349,7 +349,7 @@ public class GPGS_Manager : MonoBehaviour
     {
         Loading.Instance.SetShow(false, LoadingType.Circle, string.Empty);
 
-        if (status == GooglePlayGames.BasicApi.SavedGame.SavedGameRequestStatus.Success)
+        if (status == GooglePlayGames.BasicApi.SavedGame.SavedGameRequestStatus.Success && data.Length > 0)
         {
             // Replaces the whole GameData object with the cloud copy, then writes it to prefs
             // before the dependent systems are rebuilt from it.

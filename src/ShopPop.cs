@@ -2,14 +2,16 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Popup 2: the gold packs of 5_store (one gold/price label pair per row, bought through the store)
-/// and the free coin button, which plays an ad and then starts the 11_freecoin cooldown.
+/// Popup 2: the gold packs of 5_store (one gold/price label pair per row, bought through the store),
+/// the row after them the ad-free product (the Restore row), and the free coin button, which plays an
+/// ad and then starts the 11_freecoin cooldown.
 /// </summary>
 public class ShopPop : BackClickPop
 {
 	public UILabel titletxt;
 	public List<UILabel> goldtxt = new List<UILabel>();
 	public List<UILabel> pricetxt = new List<UILabel>();
+	public Restore restore;
 	public UILabel mygoldtxt;
 	public GameObject freecoinbtn;
 	public UILabel freecointxt;
@@ -31,6 +33,9 @@ public class ShopPop : BackClickPop
 			goldtxt[i].text = (shop.gold + shop.salegold).ToString();
 			pricetxt[i].text = shop.price;
 		}
+		ShopList ads = TableDataManager.m_ShopList[goldtxt.Count];
+		restore.Init(ads.index);
+		restore.PaySetting(ads.price);
 		mygoldtxt.text = GameManager.Instance.m_GameData.MyGold.ToString();
 		freecointxt.text = "+" + FreeRewardPop.NowReward().reward.ToString();
 		if (Singleton<TimeManager>.Instance.freecoinchk)

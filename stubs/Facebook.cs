@@ -58,17 +58,22 @@ namespace Facebook.Unity
 
 		public static bool IsInitialized { get; private set; }
 		public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
-		/// <summary>Test switch: the next share answers as cancelled by the user.</summary>
-		public static bool NextShareCancelled;
+		static bool s_NextShareCancelled;
 
 		static FB()
 		{
 			UnityEngine.EngineHost.Resetting += () =>
 			{
 				IsInitialized = false;
-				NextShareCancelled = false;
+				s_NextShareCancelled = false;
 				AccessToken.CurrentAccessToken = null;
 			};
+		}
+
+		/// <summary>Test switch: the next share answers as cancelled by the user.</summary>
+		internal static void CancelNextShareForTest()
+		{
+			s_NextShareCancelled = true;
 		}
 
 		public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
@@ -94,13 +99,13 @@ namespace Facebook.Unity
 			if (callback != null) callback(result);
 		}
 
-		/// <summary>A completed share answers with no error and an empty PostId; NextShareCancelled makes it answer cancelled once.</summary>
+		/// <summary>A completed share answers with no error and an empty PostId; CancelNextShareForTest makes it answer cancelled once.</summary>
 		public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
 		{
 			var result = new Result { PostId = "" };
 			if (!IsInitialized) result.Error = NotInitialized;
-			else if (NextShareCancelled) result.Cancelled = true;
-			NextShareCancelled = false;
+			else if (s_NextShareCancelled) result.Cancelled = true;
+			s_NextShareCancelled = false;
 			if (callback != null) callback(result);
 		}
 

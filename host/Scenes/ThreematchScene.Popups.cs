@@ -47,13 +47,18 @@ public static partial class ThreematchScene
             case 2:
                 {
                     var p = go.AddComponent<ShopPop>();
-                    for (int i = 0; i < 6; i++)
+                    for (int i = 0; i < 5; i++)
                     {
                         int row = i;
                         GameObject b = Shell.Button("BuyButton" + (i + 1), go, () => p.BuyClick(row)).gameObject;
                         p.goldtxt.Add(Shell.Label("Gold", b, ""));
                         p.pricetxt.Add(Shell.Label("Price", b, ""));
                     }
+                    // The sixth row is the ad-free product: a Restore row labelled with text 506.
+                    GameObject ads = Shell.Button("BuyButton6", go, () => p.restore.BuyCoinClick()).gameObject;
+                    p.restore = ads.AddComponent<Restore>();
+                    Shell.Label("Name", ads, "", 506);
+                    p.restore.pricetxt = Shell.Label("Price", ads, "");
                     p.freecoinbtn = Shell.Button("FreeCoinButton", go, p.FreeCoinClick).gameObject;
                     p.freecointxt = Shell.Label("freecointxt", p.freecoinbtn, "");
                     Shell.Button("ExitButton", go, p.ExitClick);

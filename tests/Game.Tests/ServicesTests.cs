@@ -49,7 +49,12 @@ public class ServicesTests
         Assert.True(AdMob_Manager.Instance.IsBannerShown());
         Push(7);
         Host.Do("click Popups/Popup7/BuyButton");
-        Assert.Equal(new[] { "free_ads" }, StoreService.Requests);
+        Push(2);
+        string shop = Host.Do("show");
+        Assert.Contains("Popup2/BuyButton6/Name: No Ads", shop);
+        Assert.Contains("Popup2/BuyButton6/Price: 2.99", shop);
+        Host.Do("click Popups/Popup2/BuyButton6");
+        Assert.Equal(new[] { "free_ads", "free_ads" }, StoreService.Requests);
         Assert.False(GameManager.Instance.m_GameData.AdsFreeChk);
         Assert.True(AdMob_Manager.Instance.IsBannerShown());
 
@@ -140,6 +145,11 @@ public class ServicesTests
         Push(10);
         Host.Do("click Popups/Popup10/LoginButton");
         Assert.True(GameManager.Instance.m_GameData.LoginChk);
+        Host.Do("click Popups/Popup10/LoadButton");
+        EngineHost.StepSeconds(0.5f);
+        string none = Host.Do("show");
+        Assert.Contains("Could not load your data.", none);
+        Assert.Contains("gold 500", none);
         Host.Do("click Popups/Popup10/SaveButton");
         EngineHost.StepSeconds(0.5f);
 
@@ -158,7 +168,7 @@ public class ServicesTests
     public void FacebookShare_Adds1000GoldUnlessCancelled()
     {
         OnMap(() => PlayerPrefs.SetInt("MyGold", 20));
-        Facebook.Unity.FB.NextShareCancelled = true;
+        Facebook.Unity.FB.CancelNextShareForTest();
         FaceBook_Manager.Instance.ShareLink();
         Assert.Equal("20", WorldMapUI.instance.MyGold.text);
 
