@@ -34,6 +34,9 @@ public class LanguagePop : BackClickPop
 	public void LanguageClick(string code)
 	{
 		Singleton<TableDataManager>.Instance.LocalTextSetting(code);
+		// Labels on screen look their text up again, as they do when enabled.
+		foreach (UITextLocalize text in FindObjectsOfType<UITextLocalize>())
+			text.SendMessage("OnEnable");
 		Popup_Manager.INSTANCE.Popup_Pop();
 	}
 

@@ -859,6 +859,7 @@ public class MatchManager : MonoBehaviour
         }
         else
         {
+            m_UIMgr.InfoLabel.text = string.Empty;
             SetMatchState(MatchState.Playing);
         }
     }

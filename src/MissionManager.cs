@@ -112,18 +112,19 @@ public class MissionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The mission as "done/needed" per target, e.g. "RED 3/15 BLUE 0/10".
+    /// The mission's name and "done/needed" per target, e.g. "Collect colours: Red 3/15 Blue 0/10"
+    /// (target names: text 610 + colour, 620 + MissionKind).
     /// </summary>
     public string MissionText()
     {
-        System.Text.StringBuilder sb = new System.Text.StringBuilder(m_MissionType.ToString());
+        System.Text.StringBuilder sb = new System.Text.StringBuilder(MissionPop.MissionText(m_MissionType) + ":");
         for (int i = 0; i < m_MissionCount.Length; i++)
         {
             sb.Append(' ');
             if (m_MissionType == MissionType.OrderN)
-                sb.Append((ColorType)m_MissionValue[i]).Append(' ');
+                sb.Append(TableDataManager.GetLocalizeText(610 + m_MissionValue[i])).Append(' ');
             else if (m_MissionType == MissionType.OrderS)
-                sb.Append((MissionKind)m_MissionValue[i]).Append(' ');
+                sb.Append(TableDataManager.GetLocalizeText(620 + m_MissionValue[i])).Append(' ');
             sb.Append(m_MissionNow[i]).Append('/').Append(m_MissionCount[i]);
         }
         return sb.ToString();

@@ -14,6 +14,11 @@ public class MissionPop : BackClickPop
 		MissionType type;
 		if (!GameManager.Instance.m_WorldData.m_DicMissionType.TryGetValue(stage.ToString(), out type))
 			type = MissionType.OrderN;
+		return MissionText(type);
+	}
+
+	public static string MissionText(MissionType type)
+	{
 		return TableDataManager.GetLocalizeText(530 + (int)type);
 	}
 

@@ -35,7 +35,7 @@ public class UI_ThreeMatch : UI_Base
     public void UI_Init()
     {
         MatchManager matchMgr = MatchManager.Instance;
-        StageLabel.text = "Stage " + matchMgr.m_StageIndex;
+        StageLabel.text = TableDataManager.GetLocalizeText(600) + " " + matchMgr.m_StageIndex;
         InfoLabel.text = string.Empty;
         MoveUpdate(matchMgr.m_CSD.limit_Move);
         ScoreUpdate(0);
@@ -59,7 +59,7 @@ public class UI_ThreeMatch : UI_Base
 
     public void ShufflingText()
     {
-        InfoLabel.text = "Shuffle";
+        InfoLabel.text = TableDataManager.GetLocalizeText(601);
     }
 
     public void JellyMon_Select(bool select)
@@ -72,7 +72,7 @@ public class UI_ThreeMatch : UI_Base
     /// </summary>
     public IEnumerator Co_BonusTimeEffect(Board board, bool truckbonus)
     {
-        InfoLabel.text = "Bonus Time";
+        InfoLabel.text = TableDataManager.GetLocalizeText(602);
         yield return new WaitForSeconds(0.05f);
     }
 }

@@ -194,7 +194,7 @@ public class MatchTests
         Set(ColorType.ORANGE, 2, 4, 3, 5);
         Host.Do("swap 3 5 3 4");
         Assert.Equal("1 1 1 1 1 1 1 1 1", Holes());
-        Assert.Equal("OrderS Line 1/2 Bomb 0/1", MissionManager.Instance.MissionText());
+        Assert.Equal("Make special pieces: Line 1/2 Bomb 0/1", MissionManager.Instance.MissionText());
 
         Paint();
         B(4, 6).GenItem(ItemType.Line_X, ColorType.RED, 0);
@@ -202,7 +202,7 @@ public class MatchTests
         Host.Do("swap 4 6 5 6");
         Assert.Equal("2 2 2 2 9 2 2 2 2", Holes());
         Assert.Equal(23, MM.m_CSD.limit_Move);
-        Assert.Equal("OrderS Line 2/2 Bomb 0/1", MissionManager.Instance.MissionText());
+        Assert.Equal("Make special pieces: Line 2/2 Bomb 0/1", MissionManager.Instance.MissionText());
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -225,7 +225,7 @@ public class MatchTests
         Set(ColorType.ORANGE, 2, 6, 3, 7);
         Host.Do("swap 3 7 3 6");
         Assert.Equal("1 0 1 3 4 4 0 0 1", Holes());
-        Assert.Equal("OrderS Line 0/2 Bomb 1/1", MissionManager.Instance.MissionText());
+        Assert.Equal("Make special pieces: Line 0/2 Bomb 1/1", MissionManager.Instance.MissionText());
     }
 
     /// <summary>Stage 18: each move a bear jumps one cell down and another comes in at a start
@@ -247,7 +247,7 @@ public class MatchTests
         Paint();
         Set(ColorType.ORANGE, 0, 4, 1, 4, 2, 5);
         Host.Do("swap 2 5 2 4");
-        Assert.Equal("Bear 1/2", MissionManager.Instance.MissionText());
+        Assert.Equal("Free the jelly bears: 1/2", MissionManager.Instance.MissionText());
         Assert.False(B(5, 8).m_Item is JellyBearItem);
     }
 
@@ -387,8 +387,11 @@ public class MatchTests
             b.m_Item.SetColor((ColorType)(1 + (b.X + b.Y) % 5));
         Assert.True(MM.ShufflingCheck());
         MM.SetStep(StepType.Mission);
+        EngineHost.StepSeconds(0.2f);
+        Assert.Equal("Shuffle", UI_ThreeMatch.Instance.InfoLabel.text);
         EngineHost.StepSeconds(2f);
         Assert.Equal(StepType.Move, MM.m_StepType);
+        Assert.Empty(UI_ThreeMatch.Instance.InfoLabel.text);
         Assert.False(MM.ShufflingCheck());
         Assert.All(MM.m_ListBoard, b => Assert.Empty(b.FindMatchesAround()));
     }

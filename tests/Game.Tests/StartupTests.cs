@@ -84,19 +84,26 @@ public class StartupTests
         ShellTest.StepUntil(() => ShellTest.State == GAMESTATE.WorldMap, 3f);
         Assert.Contains("FreeCoinButton/Label: Free", Host.Do("show"));
 
-        Host.Do("click UI Root/UI_WorldMap/OptionButton");
-        Host.Do("wait 0.5");
-        Host.Do("click Popups/Popup1/LanguageButton");
-        Host.Do("wait 0.5");
-        Host.Do("click Popups/Popup32/Language_de");
-        Host.Do("click Popups/Popup1/ExitButton");
+        // Labels already on screen change at once.
+        foreach (var (code, free) in new[] { ("ja", "無料"), ("de", "Gratis") })
+        {
+            Host.Do("click UI Root/UI_WorldMap/OptionButton");
+            Host.Do("wait 0.5");
+            Host.Do("click Popups/Popup1/LanguageButton");
+            Host.Do("wait 0.5");
+            Host.Do("click Popups/Popup32/Language_" + code);
+            Host.Do("click Popups/Popup1/ExitButton");
+            Assert.Contains("FreeCoinButton/Label: " + free, Host.Do("show"));
+        }
         Assert.Equal(TableDataManager.Language.DE, TableDataManager.currentLanguage);
 
-        // Labels take the new text when they are enabled again: the car port and back.
         Host.Do("click UI Root/UI_WorldMap/CarPortButton");
         Assert.Contains("BestTruck/Name: 1. Eiswagen", Host.Do("show"));
         Host.Do("click UI Root/UI_CarPort/BackButton");
-        Assert.Contains("FreeCoinButton/Label: Gratis", Host.Do("show"));
+        Host.Do("play 2");
+        string show = Host.Do("show");
+        Assert.Contains("StageLabel: Level 2", show);
+        Assert.Contains("MissionLabel: Farben sammeln: Blau 0/15", show);
     }
 
     [Fact]
