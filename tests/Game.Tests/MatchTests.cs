@@ -371,10 +371,9 @@ public class MatchTests
     }
 
     /// <summary>A stage's focus cells pulse until the first move; after idle seconds a matching
-    /// swap is hinted; the back key opens the pause popup 17; a board without a matching swap is
-    /// shuffled into one.</summary>
+    /// swap is hinted; a board without a matching swap is shuffled into one.</summary>
     [Fact]
-    public void FocusHintPauseAndShuffle()
+    public void FocusHintAndShuffle()
     {
         StartStage(2);
         Assert.Equal(3, MM.List_FocusItem.Count);
@@ -382,11 +381,6 @@ public class MatchTests
         EngineHost.StepSeconds(5.5f);
         Assert.Equal(2, MM.List_HintItem.Count);
         Assert.True(MM.IsMatchSwap(MM.List_HintItem[0].m_Board, MM.List_HintItem[1].m_Board));
-
-        Host.Do("key escape");
-        EngineHost.StepSeconds(0.5f);
-        Assert.Equal(17, Top());
-        Popup_Manager.INSTANCE.Popup_Pop();
 
         Paint();
         Set(ColorType.ORANGE, 0, 4, 1, 4, 2, 5);

@@ -242,18 +242,4 @@ public class PopupTests
         Assert.Equal(0, Data.MyGold);
         Assert.Equal(1, SecurityPlayerPrefs.GetInt("AddMoveLevel", 0));
     }
-
-    [Fact]
-    public void Choosing_a_language_closes_the_list_and_the_options_show_the_new_text()
-    {
-        StartOnMap();
-        CloseAll();
-        TestScene.Do("popup 1");
-        TestScene.Do("popup 32");
-        TestScene.Do("click Popups/Popup32/Language_de");
-        Assert.Equal(TableDataManager.Language.DE, TableDataManager.currentLanguage);
-        Assert.Equal(new[] { 1 }, Stack());
-        Assert.Equal(TableDataManager.GetLocalizeText(403), Text("Popups/Popup1/LanguageButton"));
-        Assert.Equal(TableDataManager.GetLocalizeText(501), Text("Popups/Popup1/titletxt"));
-    }
 }

@@ -85,13 +85,17 @@ public class StartupTests
         Assert.Contains("FreeCoinButton/Label: Free", Host.Do("show"));
 
         // Labels already on screen change at once.
-        foreach (var (code, free) in new[] { ("ja", "無料"), ("de", "Gratis") })
+        foreach (var (code, free, name) in new[] { ("ja", "無料", "日本語"), ("de", "Gratis", "Deutsch") })
         {
             Host.Do("click UI Root/UI_WorldMap/OptionButton");
             Host.Do("wait 0.5");
             Host.Do("click Popups/Popup1/LanguageButton");
             Host.Do("wait 0.5");
             Host.Do("click Popups/Popup32/Language_" + code);
+            // The list closes; the options under it show the new text.
+            Assert.Equal(new[] { 1 }, Popup_Manager.INSTANCE.popup_stack.ToArray());
+            Assert.Equal(name, Host.Find("Popups/Popup1/LanguageButton").GetComponent<UILabel>().text);
+            Assert.Equal(TableDataManager.GetLocalizeText(501), Host.Find("Popups/Popup1/titletxt").GetComponent<UILabel>().text);
             Host.Do("click Popups/Popup1/ExitButton");
             Assert.Contains("FreeCoinButton/Label: " + free, Host.Do("show"));
         }
