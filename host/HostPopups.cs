@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The popup part of `show` (the popup stack, top first, with each popup's name and panel depth,
 /// and the backdrop) and the `popup N [GRADE]` command, which pushes popup N the way the game's
-/// own buttons do (GRADE: the truck grade for the truck info popup 19 and the random box 37).
+/// own buttons do (GRADE: the truck grade for the truck info popup 19).
 /// </summary>
 public static partial class Host
 {
@@ -42,10 +42,7 @@ public static partial class Host
                 return;
             }
             if (a.Length > 2)
-            {
-                GameManager.Instance.m_randomGrade = I(a[2]);
                 pm.popup_list[19].GetComponent<TruckInfoPop>().truckGrade = I(a[2]);
-            }
             pm.popup_index = index;
             pm.Popup_Push();
             EngineHost.StepSeconds(0.25f);

@@ -83,6 +83,7 @@ public class CollectionPop : BackClickPop
 		else
 			data.AddScoreLevel++;
 		data.SaveData_PlayerPrefs();
+		WorldMapUI.instance.MyGold.text = data.MyGold.ToString();
 		FirebaseManager.Instance.LogEvent_Collection(((UIThreeMatchCollection.Collection)kind).ToString(), Level(kind));
 		GameManager.Instance.AchievementChk(AchievementType.LevelupCollection, Level(kind));
 		Init();

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Popup 18: the stage result. The result animation plays one clip per star won (animator bools
 /// STAR1 to STAR3), then the gold clip (GOLD); their events reach this popup through ResultStarAni.
-/// The reward is stargold per star plus the best truck's gold bonus.
+/// The reward is stargold per star plus the best truck's gold bonus, and on a stage's first clear
+/// the gold collection level's reward.
 /// </summary>
 public class GameResultPop : BackClickPop
 {
@@ -59,6 +60,9 @@ public class GameResultPop : BackClickPop
 	{
 		resultani.SetBool("GOLD", false);
 		rewardgold = starcnt * stargold + Singleton<TableDataManager>.Instance.m_Foodtruck[CarPortManager.Instance.m_BestGrade].goldplus;
+		int goldlevel = GameManager.Instance.m_GameData.AddGoldLevel;
+		if (GameManager.Instance.newstageclear && goldlevel > 0)
+			rewardgold += CollectionPop.m_Collections[(int)UIThreeMatchCollection.Collection.Gold][goldlevel].reward;
 		GameManager.Instance.m_GameData.MyGold += rewardgold;
 		SecurityPlayerPrefs.SetInt("MyGold", GameManager.Instance.m_GameData.MyGold);
 		SecurityPlayerPrefs.Save();

@@ -74,5 +74,8 @@ public class RandomTruckBox : MonoBehaviour
 
 	public void RandomBoxClick()
 	{
+		TruckShopPop shop = Popup_Manager.INSTANCE.popup_list[23].GetComponent<TruckShopPop>();
+		shop.randomboxindex = randomboxindex;
+		shop.RandomBoxClick();
 	}
 }

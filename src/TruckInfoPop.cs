@@ -25,6 +25,9 @@ public class TruckInfoPop : BackClickPop {
     public UISprite truckbg;
     public void Init()
   {
+        titletxt.text = TableDataManager.GetLocalizeText(528);
+        sharetxt.text = TableDataManager.GetLocalizeText(524);
+        oktxt.text = TableDataManager.GetLocalizeText(529);
         infotxtlist.Clear();
         for (int i = 0; i < infolist.Count; ++i)
             infolist[i].SetActive(false);

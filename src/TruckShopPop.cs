@@ -13,7 +13,7 @@ public class TruckShopPop : BackClickPop {
     public UISprite RandomBox;
 
     /// <summary>
-    /// Only price is read; openlevel duplicates the literals in Init.
+    /// price and randomgrade are read by box index; openlevel duplicates the literals in Init.
     /// </summary>
     int[] openlevel = new int[] { 100, 250, 450 };
     int[] price = new int[] { 5000, 12000, 25000 };
@@ -47,7 +47,13 @@ public class TruckShopPop : BackClickPop {
 
     public void RandomBoxClick()
     {
-       
+        if (GameManager.Instance.m_GameData.MyGold < price[randomboxindex])
+        {
+            Popup_Manager.INSTANCE.popup_index = 2;
+            Popup_Manager.INSTANCE.Popup_Push();
+            return;
+        }
+        BuyResult(randomboxindex);
     }
 	public override void BackButtonClick ()
 	{
@@ -62,6 +68,14 @@ public class TruckShopPop : BackClickPop {
 
 	public void BuyResult(int packageindex)
 	{
-        
+        GameData data = GameManager.Instance.m_GameData;
+        data.MyGold -= price[packageindex];
+        SecurityPlayerPrefs.SetInt("MyGold", data.MyGold);
+        SecurityPlayerPrefs.Save();
+        GameManager.Instance.m_randomGrade = Random.Range(0, Mathf.Min(randomgrade[packageindex], Singleton<TableDataManager>.Instance.m_Foodtruck.Count));
+        GameManager.Instance.m_randombestgrade = GameManager.Instance.m_randomGrade > CarPortManager.Instance.m_BestGrade;
+        ExitClick();
+        Popup_Manager.INSTANCE.popup_index = 37;
+        Popup_Manager.INSTANCE.Popup_Push();
 	}
 }

@@ -395,13 +395,15 @@ public class MatchTests
 
     /// <summary>From stage 20 on, with collection levels above zero, the stamps show one after
     /// another and the move stamp adds its moves; when bonus time begins the score stamp adds its
-    /// score before the remaining moves turn into bonus pieces.</summary>
+    /// score before the remaining moves turn into bonus pieces; the result adds the gold level's
+    /// gold on the stage's first clear only.</summary>
     [Fact]
     public void CollectionStamps_AddMovesAtStartAndScoreAtBonusTime()
     {
         StartStage(1);
         GameManager.Instance.m_GameData.AddMoveLevel = 1;
         GameManager.Instance.m_GameData.AddScoreLevel = 1;
+        GameManager.Instance.m_GameData.AddGoldLevel = 1;
         Host.Do("popup 50");
         Popup_Manager.INSTANCE.Popup_Pop();
         StageItemManager.Instance.TotalnowStage = 19;
@@ -417,7 +419,7 @@ public class MatchTests
         Assert.True(stamps.Collections[0].gameObject.activeSelf);
         Assert.Equal("collection_move", stamps.Collections[0].spriteName);
         Assert.True(stamps.Collections[2].gameObject.activeSelf);
-        Assert.False(stamps.Collections[1].gameObject.activeSelf);
+        Assert.True(stamps.Collections[1].gameObject.activeSelf);
 
         MissionManager.Instance.m_MissionNow[0] = 12;
         Paint();
@@ -435,6 +437,14 @@ public class MatchTests
         Host.Do("wait 10");
         Assert.Equal(MatchState.GameClear, MM.m_MatchState);
         Assert.Equal(0, MM.m_CSD.limit_Move);
+        GameResultPop result = Popup_Manager.INSTANCE.popup_list[18].GetComponent<GameResultPop>();
+        Assert.Equal(3 * result.stargold + 100, result.rewardgold);
+        // A replay's clear pays no gold level.
+        Popup_Manager.INSTANCE.Popup_Pop();
+        GameManager.Instance.StageClear(20, 3, 0, 0);
+        Host.Do("popup 18");
+        Host.Do("wait 3");
+        Assert.Equal(3 * result.stargold, result.rewardgold);
         Assert.Empty(EngineHost.Errors);
     }
 

@@ -122,12 +122,25 @@ public class PopupTests
         Assert.False(GameManager.Instance.m_adsRewardchk);
     }
 
+    /// <summary>Without the price the box opens the shop; with it the gold is spent and saved, and
+    /// popup 37 shows the truck rolled (seed 2 rolls grade 3), which becomes the best truck.</summary>
     [Fact]
-    public void Random_box_truck_shows_its_stars_then_its_bonus_lines()
+    public void Random_box_opens_the_shop_without_gold_else_shows_the_truck_won_and_makes_it_the_best()
     {
         StartOnMap();
         CloseAll();
-        TestScene.Do("popup 37 3");
+        GameManager.Instance.SetGameState(GAMESTATE.CarPort);
+        TestScene.Do("click UI Root/UI_CarPort/TruckShopButton");
+        Data.MyGold = 4999;
+        TestScene.Do("click Popups/Popup23/BuyButton");
+        Assert.Equal(new[] { 2, 23 }, Stack());
+        PM.Popup_Pop();
+        Data.MyGold = 5000;
+        Random.InitState(2);
+        TestScene.Do("click Popups/Popup23/BuyButton");
+        EngineHost.StepSeconds(0.25f);
+        Assert.Equal(new[] { 37 }, Stack());
+        Assert.Equal(0, SecurityPlayerPrefs.GetInt("MyGold", -1));
         RandomBoxTruckPop pop = PM.popup_list[37].GetComponent<RandomBoxTruckPop>();
         Assert.False(pop.okbtn.activeSelf);
         Assert.DoesNotContain(pop.infolist, l => l.activeSelf);
@@ -148,6 +161,7 @@ public class PopupTests
 
         TestScene.Do("click Popups/Popup37/OkButton");
         Assert.Empty(Stack());
+        Assert.Equal("4. " + TableDataManager.GetLocalizeText(61), Text("UI Root/UI_CarPort/BestTruck/Name"));
     }
 
     [Fact]
@@ -234,6 +248,7 @@ public class PopupTests
         Assert.Equal(1, Data.AddMoveLevel);
         Assert.Equal(0, Data.MyGold);
         Assert.Equal(1, SecurityPlayerPrefs.GetInt("AddMoveLevel", 0));
+        Assert.Equal("0", Text("UI Root/UI_WorldMap/MyGold"));
     }
 
     [Fact]
