@@ -103,7 +103,7 @@ public static partial class Host
             case "new": em.LoadStage(new Stage()); break;
             case "load": em.LoadStage(I(a[2])); break;
             case "save": em.SaveStage(I(a[2])); sb.AppendLine("saved stage " + I(a[2])); break;
-            case "play": em.PlayStage(); break;
+            case "play": if (!BoardReady(sb)) return; em.PlayStage(); break;
             case "moves": em.CSD.limit_Move = I(a[2]); em.TextInfoUpdate(); break;
             default: sb.AppendLine("edit new|load N|save N|play|moves N"); return;
         }

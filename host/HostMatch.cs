@@ -118,17 +118,24 @@ public static partial class Host
         }
     }
 
+    /// <summary>
+    /// Runs frames until the scene has started and built its match board (at most 10 seconds).
+    /// </summary>
+    static bool BoardReady(StringBuilder sb)
+    {
+        for (int frame = 0; frame < 600 && !EngineHost.QuitRequested && MatchManager.Instance.m_ListBoard.Count == 0; frame++)
+            EngineHost.Step(1);
+        if (MatchManager.Instance.m_ListBoard.Count == 0)
+            sb.AppendLine("the board is not ready");
+        return MatchManager.Instance.m_ListBoard.Count > 0;
+    }
+
     static partial void RegisterCommands3()
     {
         Commands["play"] = (a, sb) =>
         {
-            for (int frame = 0; frame < 600 && !EngineHost.QuitRequested && MatchManager.Instance.m_ListBoard.Count == 0; frame++)
-                EngineHost.Step(1);
-            if (MatchManager.Instance.m_ListBoard.Count == 0)
-            {
-                sb.AppendLine("the board is not ready");
+            if (!BoardReady(sb))
                 return;
-            }
             GameManager.Instance.SetGameState(GAMESTATE.ThreeMatch);
             GameManager.Instance.GameStart(I(a[1]), 0);
             PlayOut();
@@ -145,6 +152,8 @@ public static partial class Host
                 sb.AppendLine("no auto play in this scene");
                 return;
             }
+            if (!BoardReady(sb))
+                return;
             AutoPlayManager.LoopCount = a.Length > 2 ? I(a[2]) : 1;
             AutoPlayManager.PlayStage = a.Length > 3 ? I(a[3]) : 1;
             AutoPlayManager.Instance.AutoPlay(I(a[1]));

@@ -44,13 +44,17 @@ public class AutoPlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The cover shows no plays yet of the LoopCount set by the editor.
+    /// A new auto play starts its own tally, as after Stop, and the cover shows no plays yet of the
+    /// LoopCount set by the editor.
     /// </summary>
     private void ShowLoopCount()
     {
         MatchManager_Auto auto = MatchManager.Instance as MatchManager_Auto;
-        if (auto != null)
-            auto.AutoCover.Display(LoopCount, 0, 0, 0);
+        if (auto == null)
+            return;
+        auto.CurrentResultData = null;
+        auto.AutoPlayResultDatas.Clear();
+        auto.AutoCover.Display(LoopCount, 0, 0, 0);
     }
 
     public void FindMachDatas()

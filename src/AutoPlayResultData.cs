@@ -6,7 +6,8 @@ using UnityEngine;
 public class AutoPlayResultData  
 {
     public int Stage;
-    public int TotalCount;
+    // Plays so far plus one, as MatchManager_Auto's loop checks read it.
+    public int TotalCount = 1;
     public int Success;
     public int Failure;
     public float SuccessRate;

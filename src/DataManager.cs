@@ -5,14 +5,14 @@ using UnityEngine;
 /// Reads and writes game data. A stage is the JSON JsonFx writes for Stage, kept in
 /// Resources/Stage/Stage_N.txt (or Stage/KEY.txt for a stage played by key); fields a file leaves
 /// out keep the values of a new Stage, and a null cell in panels or DropDirs is a plain floor
-/// cell. Stages the editor saves go to Application.dataPath/Stage and are read first.
+/// cell. Stages the editor saves go to Application.dataPath/Stage and are read first. A stage
+/// with no data loads as null.
 /// </summary>
 public static class DataManager
 {
     public static Stage LoadStage(int stageIndex, int mode)
     {
-        Stage stage = LoadStage("Stage_" + stageIndex);
-        return stage ?? new Stage();
+        return LoadStage("Stage_" + stageIndex);
     }
 
     public static Stage LoadStage(string stageKey)

@@ -378,11 +378,11 @@ public class EBoard : MonoBehaviour
                 this.SetPanel(pcomp);
 
                 // Multi-cell pieces fill a 2×2 block to the right and below the anchor cell.
-                // GetEBoard is null-checked so a piece near the edge places only the parts that
-                // fit.
-                var tmp1 = EditorManager.Instance.GetEBoard(this.INDEX + 1);
+                // GetEBoard is null-checked, and the right-hand parts are skipped on the last column,
+                // so a piece near the edge places only the parts that fit.
+                var tmp1 = this.X < 8 ? EditorManager.Instance.GetEBoard(this.INDEX + 1) : null;
                 var tmp2 = EditorManager.Instance.GetEBoard(this.INDEX + 9);
-                var tmp3 = EditorManager.Instance.GetEBoard(this.INDEX + 10);
+                var tmp3 = this.X < 8 ? EditorManager.Instance.GetEBoard(this.INDEX + 10) : null;
 
                 if (tmp1 != null)
                 {
@@ -400,9 +400,9 @@ public class EBoard : MonoBehaviour
             case PanelType.JewelTree_A:
                 this.SetPanel(pcomp);
 
-                tmp1 = EditorManager.Instance.GetEBoard(this.INDEX + 1);
+                tmp1 = this.X < 8 ? EditorManager.Instance.GetEBoard(this.INDEX + 1) : null;
                 tmp2 = EditorManager.Instance.GetEBoard(this.INDEX + 9);
-                tmp3 = EditorManager.Instance.GetEBoard(this.INDEX + 10);
+                tmp3 = this.X < 8 ? EditorManager.Instance.GetEBoard(this.INDEX + 10) : null;
 
                 if (tmp1 != null)
                 {
@@ -1416,6 +1416,7 @@ public class EBoard : MonoBehaviour
                 }
                 break;
         }
+        Edit_Mgr.TextInfoUpdate();
     }
 
     public void DeleteEtc(EtcComp ecomp)
@@ -1430,5 +1431,6 @@ public class EBoard : MonoBehaviour
                 }
                 break;
         }
+        Edit_Mgr.TextInfoUpdate();
     }
 }

@@ -124,7 +124,7 @@ public class MatchManager : MonoBehaviour
     public void StartGame(int stageIndex, int x)
     {
         m_StageIndex = stageIndex;
-        StartGame(DataManager.LoadStage(stageIndex, x));
+        StartGame(DataManager.LoadStage(stageIndex, x) ?? new Stage());
     }
 
     public void StartGame(string stageKey)

@@ -54,7 +54,9 @@ public class EditorTests
         Host.Do("edit new");
         Assert.Null(Cell(2, 2).PanelF_Comp);
         Host.Do("edit load 1");
+        Host.Do("edit load 99");
 
+        Assert.Equal(1, Editor.m_StageIndex);
         Assert.Equal(shown.Split('\n').Where(l => l.StartsWith("editor")), Host.Do("show").Split('\n').Where(l => l.StartsWith("editor")));
         Assert.Equal(ItemType.Line_X, Cell(0, 0).Item_Comp.m_ItemType);
         Assert.True(Cell(4, 0).Etc_Img.enabled);
@@ -153,6 +155,11 @@ public class EditorTests
         Assert.Equal(PanelType.Cake_B, Cell(4, 8).PanelUn_Comp.m_PanelType);
         Assert.Equal(ItemType.None, CSD.items[I(4, 8)]);
         Assert.Equal("Cake_A 1 Cake_B 1", string.Join(" ", Editor.m_InfoText.text.Split(' ').Skip(10).Take(4)));
+
+        // On the last column only the cell below is placed.
+        Paint("Panel_Cake_A_1", 8, 2);
+        Assert.Equal(PanelType.Cake_C, Cell(8, 3).PanelUn_Comp.m_PanelType);
+        Assert.Null(Cell(0, 3).PanelUn_Comp);
     }
 
     [Fact]
@@ -194,7 +201,9 @@ public class EditorTests
         Assert.Empty(CSD.DropDirs[I(4, 4)]);
 
         Paint("Etc_Focus", 5, 5, 6, 5);
+        Assert.Contains("Focus 2 ", Editor.m_InfoText.text);
         RightClick("Etc_Focus", 5, 5);
         Assert.Equal(new[] { I(6, 5) }, CSD.focus);
+        Assert.Contains("Focus 1 ", Editor.m_InfoText.text);
     }
 }
