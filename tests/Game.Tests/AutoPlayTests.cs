@@ -28,11 +28,12 @@ public class AutoPlayTests
 
         PlayTwoStages(auto);
         Assert.Equal(new[] { 1, 2 }, auto.AutoPlayResultDatas.Select(r => r.Stage));
-        Assert.All(auto.AutoPlayResultDatas, r => Assert.Equal(3, r.Success + r.Failure));
+        // These easy stages are cleared every time, each with a score.
+        Assert.All(auto.AutoPlayResultDatas, r => Assert.Equal(3, r.Success));
+        Assert.All(auto.AutoPlayResultDatas, r => Assert.True(r.MinScore > 0 && r.AverageScore == r.TotalScore / 3f));
         Assert.NotSame(auto.AutoPlayResultDatas[0], auto.AutoPlayResultDatas[1]);
         Assert.Equal("3 / 3", Label("PlayText"));
         Assert.Equal("100.00%", Label("ProgressText"));
-        Assert.All(auto.AutoPlayResultDatas, r => Assert.True(r.Success > 0 && r.AverageScore == r.TotalScore / r.Success));
 
         Host.Do("autoplay 5 1 2");
         PlayTwoStages(auto);

@@ -141,7 +141,7 @@ public class EditorTests
         TestScene.Load("UserEditorMode");
         Paint("Panel_Stele_3", 7, 7);
         Assert.All(new[] { Cell(7, 7), Cell(8, 7), Cell(7, 8), Cell(8, 8) }, c => Assert.Equal(I(7, 7), c.PanelB_Value));
-        Assert.Equal(12, Panel(CSD, I(8, 8), PanelType.Stele).defence == 3 ? 12 : 0);
+        Assert.Equal(3, Panel(CSD, I(8, 8), PanelType.Stele).defence);
 
         // Overlapping another stele or leaving the board places nothing.
         Paint("Panel_Stele_1", 6, 7);
