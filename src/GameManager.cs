@@ -170,13 +170,13 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The match board reports a cleared stage: its stars and score are saved, and a first clear of
-    /// the current stage makes the map walk on (newstageclear, rewardstar). The moves left are
+    /// The match board reports a cleared stage: its stars and score are saved, and a clear of the
+    /// current stage (stars or not) makes the map walk on (newstageclear, rewardstar). The moves left are
     /// logged by the board itself when its bonus time starts.
     /// </summary>
     public void StageClear(int stage, int star, int score, int remainMove)
     {
-        bool first = m_GameData.GetBestStarCount(stage) == 0 && stage == StageItemManager.Instance.TotalnowStage + 1;
+        bool first = stage == StageItemManager.Instance.TotalnowStage + 1;
         m_GameData.SSD_SetClear(stage, star, score);
         StageSaveData datum = m_GameData.SSD_GetData(stage);
         newstageclear = first;

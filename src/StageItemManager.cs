@@ -190,7 +190,7 @@ public class StageItemManager : MonoBehaviour {
                         // A gold box is shown only on the current or later stages, and only while
                         // the stage has no stars.
                         if (Singleton<TableDataManager>.Instance.m_GoldBoxStage.Find(r => r.stage == newstageitem.StageNumber + 1) != null
-                        && newstageitem.acquiredStar <= 0)
+                        && GameManager.Instance.m_GameData.GetBestStarCount(newstageitem.StageNumber + 1) <= 0)
                         {
                             newstageitem.gold = Singleton<TableDataManager>.Instance.m_GoldBoxStage.Find(r => r.stage == newstageitem.StageNumber + 1).gold;
                             newstageitem.GoldBoxSetting();
@@ -303,7 +303,8 @@ public class StageItemManager : MonoBehaviour {
             if (TotalnowStage == TotalStage[k].StageNumber 
                 && TotalStage[k].acquiredStar > 0
                 && CurrentPart < motionPath.Length -1
-                && CurrentStage+1 >= StageCount[CurrentPart]-1)
+                && CurrentStage+1 >= StageCount[CurrentPart]-1
+                && !GateWayStage.Exists(r => r.StageNumber == k + 1 && r.NeedStar > GameManager.Instance.m_GameData.MyStar))
             {
                 TotalnowStage++;
                 CurrentStageSetting();
@@ -653,12 +654,17 @@ public class StageItemManager : MonoBehaviour {
     /// <summary>
     /// Opens the gold box on the current stage if there is one. Otherwise it moves straight on,
     /// unless the rating or ad popup is showing.
+    /// It runs once the new stars are shown: only then may the character move, once (charactermovechk);
+    /// a box already opened stays open, and a clear the gate holds ends here.
     /// </summary>
     public void GoldBoxAchive()
     {
+        charactermovechk = true;
+        if (!nextplaychk)
+            GameManager.Instance.newstageclear = false;
         foreach (var item in GoldBoxStage)
         {
-            if (item.StageNumber == TotalnowStage )
+            if (item.StageNumber == TotalnowStage && item.cgoldbox.gameObject.activeSelf)
             {
                 Gold = item.gold;
                 goldboxchk = true;
@@ -675,7 +681,8 @@ public class StageItemManager : MonoBehaviour {
 
     public void NextStageMove()
     {
-        if (laststagechk) return;
+        if (laststagechk || !charactermovechk) return;
+        charactermovechk = false;
 
         CharactermoveStart();
     }

@@ -22,8 +22,9 @@ public class UI_CarPort : UI_Base
     }
 
     /// <summary>
-    /// Back to the map, also from a stage's result: then the full-screen ad shows when its time has
-    /// come, and every second or fourth one brings the ad-free offer.
+    /// Back to the map, also from a stage's result or a left match: the match ends (its board hidden, as
+    /// StageItemManager.DirNextStage does), the full-screen ad shows when its time has come, and every
+    /// second or fourth one brings the ad-free offer.
     /// </summary>
     public void MoveToWorldMap()
     {
@@ -36,6 +37,8 @@ public class UI_CarPort : UI_Base
         }
         gm.playstatechk = false;
         gm.gameresultchk = false;
+        MatchManager.Instance.GameField.SetActive(false);
+        MatchManager.Instance.StepInit();
         gm.SetGameState(GAMESTATE.WorldMap);
     }
 

@@ -18,8 +18,8 @@ public class FollowUpTests
         Assert.Empty(EngineHost.Errors);
     }
 
-    /// <summary>Leaving the stage-1 tutorial match through the pause popup ends the tutorial state,
-    /// so the map's daily reward shows and pays.</summary>
+    /// <summary>Leaving the stage-1 tutorial match through the pause popup ends the match and the tutorial
+    /// state, so the map's daily reward shows and pays.</summary>
     [Fact]
     public void LeavingATutorialMatch_EndsTheTutorialSoTheDailyRewardShows()
     {
@@ -30,6 +30,8 @@ public class FollowUpTests
         Host.Do("click Popups/Popup17/ExitButton");
         EngineHost.StepSeconds(0.5f);
         Assert.False(TutorialManager.Instance.isTutorial);
+        Assert.False(MatchManager.Instance.GameField.activeSelf);
+        Assert.Equal(StepType.Wait, MatchManager.Instance.m_StepType);
         Assert.Equal(0, Popup_Manager.INSTANCE.popup_stack.Peek());
         Host.Do("click Popups/Popup0/OkButton");
         Assert.Equal(100, GameManager.Instance.m_GameData.MyGold);

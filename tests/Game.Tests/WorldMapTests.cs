@@ -53,17 +53,32 @@ public class WorldMapTests
     }
 
     [Fact]
+    public void TwoClearsInARow_WalkOneStageEach()
+    {
+        PlayFromMap(0, 0);
+        ClearAndReturn(3);
+        ShellTest.StepUntil(() => MatchManager.Instance.m_StageIndex == 2, 5f);
+        ClearAndReturn(3);
+        EngineHost.StepSeconds(4f);
+
+        Assert.Equal(3, MatchManager.Instance.m_StageIndex);
+        Assert.Equal(2, PlayerPrefs.GetInt("CurrentStage"));
+        Assert.Equal(100, PlayerPrefs.GetInt("MyGold"));
+    }
+
+    /// <summary>Stage 5 cleared and its box paid: after a restart the box stays paid and the gate before stage 6 holds.</summary>
+    [Fact]
     public void ProgressStarsAndGold_SurviveARestart()
     {
-        string dir = ShellTest.Start(() => { ShellTest.Returning(); ShellTest.Stars(3, 1); PlayerPrefs.SetInt("CurrentStage", 2); PlayerPrefs.SetInt("MyGold", 340); });
+        string dir = ShellTest.Start(() => { ShellTest.Returning(); ShellTest.Stars(3, 1, 1, 1, 1); PlayerPrefs.SetInt("CurrentStage", 4); PlayerPrefs.SetInt("MyGold", 340); });
         ShellTest.StepUntil(() => ShellTest.State == GAMESTATE.WorldMap, 3f);
         EngineHost.Quit();
 
         ShellTest.Start(null, dir);
         ShellTest.StepUntil(() => ShellTest.State == GAMESTATE.WorldMap, 3f);
         string shown = Host.Do("show");
-        Assert.Contains("gold 340  stars 4", shown);
-        Assert.Contains("1:open*** 2:open* 3:open[box 200] 4:locked", shown);
+        Assert.Contains("gold 340  stars 7", shown);
+        Assert.Contains("1:open*** 2:open* 3:open* 4:open* 5:open* 6:locked[gate 12] 7:locked 8:locked[box 400]", shown);
     }
 
     [Fact]
@@ -78,6 +93,17 @@ public class WorldMapTests
         Assert.Equal(12, StageItemManager.Instance.NeedStar);
         Assert.Equal(4, PlayerPrefs.GetInt("CurrentStage"));
         Assert.Equal(0, PlayerPrefs.GetInt("CurrenPart"));
+
+        // Cleared again behind the gate, then the map is left and shown again: no second box, no replay.
+        Host.Do("click Popups/Popup11/ExitButton");
+        Host.Do("stage 5");
+        ClearAndReturn(1);
+        EngineHost.StepSeconds(2f);
+        UI_CarPort.Instance.MoveToWorldMap();
+        EngineHost.StepSeconds(1f);
+        Assert.Empty(Popup_Manager.INSTANCE.popup_stack);
+        Assert.True(GameManager.Instance.m_isTouch);
+        Assert.Equal(300, GameManager.Instance.m_GameData.MyGold);
     }
 
     [Fact]
@@ -96,7 +122,7 @@ public class WorldMapTests
     [Fact]
     public void LockedStageButtons_DoNotStart_AndOldStagesReplayWithoutWalking()
     {
-        PlayFromMap(0, 2, 2, 2);
+        PlayFromMap(0, 2, 2, 2, 1);
         GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
         Host.Do("stage 4");
         Assert.Equal(GAMESTATE.WorldMap, ShellTest.State);
@@ -108,5 +134,10 @@ public class WorldMapTests
         Assert.Equal(GAMESTATE.WorldMap, ShellTest.State);
         Assert.Equal(3, GameManager.Instance.m_GameData.GetBestStarCount(1));
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentStage"));
+
+        // Stage 3 has stars but was never walked on (the result was left by quitting): its clear walks on.
+        Host.Do("stage 3");
+        ClearAndReturn(1);
+        ShellTest.StepUntil(() => PlayerPrefs.GetInt("CurrentStage") == 3, 4f);
     }
 }
