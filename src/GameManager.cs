@@ -171,8 +171,8 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// The match board reports a cleared stage: its stars and score are saved, and a clear of the
-    /// current stage (stars or not) makes the map walk on (newstageclear, rewardstar). The moves left are
-    /// logged by the board itself when its bonus time starts.
+    /// current stage, also when it already has stars, makes the map walk on (newstageclear, rewardstar).
+    /// The moves left are logged by the board itself when its bonus time starts.
     /// </summary>
     public void StageClear(int stage, int star, int score, int remainMove)
     {

@@ -60,9 +60,9 @@ public class GameResultPop : BackClickPop
 	{
 		resultani.SetBool("GOLD", false);
 		rewardgold = starcnt * stargold + Singleton<TableDataManager>.Instance.m_Foodtruck[CarPortManager.Instance.m_BestGrade].goldplus;
-		int goldlevel = GameManager.Instance.m_GameData.AddGoldLevel;
-		if (GameManager.Instance.newstageclear && goldlevel > 0)
-			rewardgold += CollectionPop.m_Collections[(int)UIThreeMatchCollection.Collection.Gold][goldlevel].reward;
+		GameData data = GameManager.Instance.m_GameData;
+		if (data.SSD_GetData(MatchManager.Instance.m_StageIndex).ClearCnt == 1 && data.AddGoldLevel > 0)
+			rewardgold += CollectionPop.m_Collections[(int)UIThreeMatchCollection.Collection.Gold][data.AddGoldLevel].reward;
 		GameManager.Instance.m_GameData.MyGold += rewardgold;
 		SecurityPlayerPrefs.SetInt("MyGold", GameManager.Instance.m_GameData.MyGold);
 		SecurityPlayerPrefs.Save();
