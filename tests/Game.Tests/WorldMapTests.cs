@@ -139,5 +139,6 @@ public class WorldMapTests
         Host.Do("stage 3");
         ClearAndReturn(1);
         ShellTest.StepUntil(() => PlayerPrefs.GetInt("CurrentStage") == 3, 4f);
+        Assert.Equal(3, PlayerPrefs.GetInt("CurrentStage"));
     }
 }
