@@ -54,6 +54,7 @@ public class ADPresentPopup : BackClickPop
         if (AdManager.Instance.IsAdReady == false)
         {
             OnClickSkip();
+            return;
         }
         CanUse = true;
         is_playing_box_animation = false;

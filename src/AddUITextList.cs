@@ -8,10 +8,8 @@ public class AddUITextList : MonoBehaviour {
     void Awake()
     {
         m_UITextList = GetComponent<UITextList>();
+        // The engine's OnEnable call, right after Awake and on every later enable, adds the text.
         m_Text = m_UITextList.textLabel.text.ToString();
-        // Awake adds the text once itself, and every later enable adds it again, so the list grows
-        // by one entry each time.
-        OnEnable();
     }
 
     void OnEnable()

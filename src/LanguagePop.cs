@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Popup 32: the languages the text table has columns for (their names are texts 400 to 404); a
-/// choice switches the text language and closes the popup.
+/// Popup 32: the languages named by texts 400 to 404; a choice switches the text language and
+/// closes the popup.
 /// </summary>
 public class LanguagePop : BackClickPop
 {
@@ -13,7 +13,7 @@ public class LanguagePop : BackClickPop
 	public static readonly string[] codes = { "ko", "en", "ja", "de", "fr" };
 
 	/// <summary>
-	/// Languages without a column of their own read the English one.
+	/// Languages without a name among texts 400 to 404 show the English one's.
 	/// </summary>
 	public static string LanguageName(TableDataManager.Language language)
 	{

@@ -277,7 +277,7 @@ public class StagePreview : MonoBehaviour
             {
                 // Reset rotation before the belt case sets it, so a reused tile does not keep an
                 // old angle.
-                m_Items[index].Panels[sprit.Index].transform.eulerAngles = Vector3.one;
+                m_Items[index].Panels[sprit.Index].transform.eulerAngles = Vector3.zero;
                 if (data.paneltype == PanelType.ConveyerBelt)
                 {
                     var temp = JsonFx.Json.JsonReader.Deserialize<ConveyerBeltInfo>(data.addData);

@@ -142,8 +142,7 @@ public class TableDataManager : Singleton<TableDataManager>
             return "NULL Data";
         }
 
-        // Only KO, EN, JA, DE and FR have their own column read here; every other language falls
-        // through to the English text.
+        // Each language reads its own column; an unknown one reads the English text.
         switch (currentLanguage)
         {
             case Language.KO:
@@ -156,6 +155,18 @@ public class TableDataManager : Singleton<TableDataManager>
                 return m_LocalizingData.Find(r => r.index == nIndex).de;
             case Language.FR:
                 return m_LocalizingData.Find(r => r.index == nIndex).fr;
+            case Language.ZH_TW:
+                return m_LocalizingData.Find(r => r.index == nIndex).zh_TW;
+            case Language.ZH_CN:
+                return m_LocalizingData.Find(r => r.index == nIndex).zh_CN;
+            case Language.HI:
+                return m_LocalizingData.Find(r => r.index == nIndex).hi;
+            case Language.AR:
+                return m_LocalizingData.Find(r => r.index == nIndex).ar;
+            case Language.RU:
+                return m_LocalizingData.Find(r => r.index == nIndex).ru;
+            case Language.PL:
+                return m_LocalizingData.Find(r => r.index == nIndex).pl;
 
             default:
                 return m_LocalizingData.Find(r => r.index == nIndex).eng;

@@ -29,7 +29,7 @@ public class TimeManager : Singleton<TimeManager> {
     public UILabel worldmapsaletime;
     public UILabel shopsaletiem;
     /// <summary>
-    /// Seconds in one day, so every timer set by SetSaleTimer lasts 24 hours.
+    /// Seconds in one day: timers set by SetSaleTimer last 24 hours, the package one three times that.
     /// </summary>
     private const float duringtime = 86400f;
 
@@ -38,9 +38,8 @@ public class TimeManager : Singleton<TimeManager> {
     {
         System.DateTime exitTime;
         System.DateTime.TryParse (PlayerPrefs.GetString ("ExitTime"), out exitTime);
-        // Only the millisecond components are subtracted, so the result lies between -999 and 999
-        // ms.
-        float ExitMillisecond = ((System.DateTime.Now).Millisecond - exitTime.Millisecond);
+        // The time away since the last exit, in ms.
+        float ExitMillisecond = (float)(System.DateTime.Now - exitTime).TotalMilliseconds;
         RestartTime = (long)(ExitMillisecond * 0.001f);
     }
 
@@ -235,9 +234,7 @@ public class TimeManager : Singleton<TimeManager> {
                 SecurityPlayerPrefs.SetLong("MissionTime", saletime);
                 break;
             case 2:
-                // Tripling the absolute tick value pushes the deadline about two thousand years
-                // ahead, not three days.
-                SecurityPlayerPrefs.SetLong("PackageTime", saletime*3);
+                SecurityPlayerPrefs.SetLong("PackageTime", System.DateTime.Now.AddSeconds(duringtime * 3).Ticks);
                 packagetimechk = false;
                 break;
             default:

@@ -81,7 +81,8 @@ public class TutorialAnimating : TutorialOrder
 
     void PingPong()
     {
-        UI2DSpriteAnimation.framesPerSecond = (int)(((1f) / GetTime()) * UI2DSpriteAnimation.frames.Length * 2f) * Back;
+        // The return pass runs the other way.
+        UI2DSpriteAnimation.framesPerSecond = (int)(((1f) / GetTime()) * UI2DSpriteAnimation.frames.Length * 2f) * -Back;
         UI2DSpriteAnimation.Play();
     }
 

@@ -69,15 +69,12 @@ public class TutorialBounceAll : TutorialOrder
 
     public override void ResetOrder()
     {
-        // A Count of 0 means no pass has finished, so the scales are left as they are and the base
-        // reset is skipped too.
-        if (Count == 0)
-            return;
-
+        // Also during a pass: its tweens stop and the scales go back.
         Count = 0;
 
         for (int i = 0; i < transforms.Count; i++)
         {
+            DOTween.Kill(transforms[i]);
             transforms[i].localScale = ResetScales[i];
         }
 

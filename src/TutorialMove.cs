@@ -15,7 +15,7 @@ public class TutorialMove : TutorialOrder
     [SerializeField]
     private Transform m_Target;
 
-    Vector3 StartPos = Vector3.zero;
+    Vector3? StartPos = null;
 
     [HideInInspector]
     public int TargetID = -1;
@@ -71,12 +71,11 @@ public class TutorialMove : TutorialOrder
 
     public override void ResetOrder()
     {
-        // A start position of exactly zero is treated as "not captured", so a piece that truly
-        // starts at the origin is never reset.
-        if (StartPos == Vector3.zero)
+        // Nothing is reset before Start has captured the start position.
+        if (StartPos == null)
             return;
 
-        transform.position = StartPos;
+        transform.position = StartPos.Value;
 
         base.ResetOrder();
     }

@@ -31,8 +31,8 @@ public class TutorialRotation : TutorialOrder
         float x = transform.localRotation.eulerAngles.x;
         float y = transform.localRotation.eulerAngles.y;
 
-        // The rotation is set in world space here, but the tweens below rotate in local space.
-        transform.rotation = Quaternion.Euler(x, y, RotateZ_Start);
+        // The start angle is set in local space, as the tweens below rotate.
+        transform.localRotation = Quaternion.Euler(x, y, RotateZ_Start);
 
         if (isPingPong)
         {

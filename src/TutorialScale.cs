@@ -52,10 +52,6 @@ public class TutorialScale : TutorialOrder
                 transform.DOScaleX(EndScale, GetTime());
             if (Y)
                 transform.DOScaleY(EndScale, GetTime());
-
-            // This uniform tween runs alongside the per-axis tweens and drives every axis toward
-            // EndScale.
-            transform.DOScale(EndScale, GetTime());
         }
 
         StartCoroutine(base.Actor());

@@ -31,9 +31,9 @@ public class particleAttractorLinear : MonoBehaviour
 
         for (int i = 0; i < numParticlesAlive; i++)
         {
-            // Unclamped: when speed times deltaTime is over 1, e.g. 5 × 0.25, the particles shoot
-            // past the target.
-            m_Particles[i].position = Vector3.LerpUnclamped(m_Particles[i].position, target.position, step);
+            // Clamped: when speed times deltaTime is over 1, e.g. 5 × 0.25, the particles land on
+            // the target.
+            m_Particles[i].position = Vector3.Lerp(m_Particles[i].position, target.position, step);
         }
         ps.SetParticles(m_Particles, numParticlesAlive);
     }

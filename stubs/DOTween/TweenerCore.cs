@@ -93,18 +93,15 @@ namespace DG.Tweening
 			return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
 		}
 
+		/// <summary>Tweens the x axis alone; the other axes keep what they are given meanwhile.</summary>
 		public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleX(this Transform target, float endValue, float duration)
 		{
-			var t = DOScale(target, Vector3.zero, duration);
-			t.endFromStart = s => new Vector3(endValue, s.y, s.z);
-			return t;
+			return TweenValues.Vector(target, () => target.localScale, v => target.localScale = new Vector3(v.x, target.localScale.y, target.localScale.z), new Vector3(endValue, 0f, 0f), duration);
 		}
 
 		public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleY(this Transform target, float endValue, float duration)
 		{
-			var t = DOScale(target, Vector3.zero, duration);
-			t.endFromStart = s => new Vector3(s.x, endValue, s.z);
-			return t;
+			return TweenValues.Vector(target, () => target.localScale, v => target.localScale = new Vector3(target.localScale.x, v.y, target.localScale.z), new Vector3(0f, endValue, 0f), duration);
 		}
 
 		/// <summary>Fast mode: each axis turns the short way round; the last step sets the end angles exactly.</summary>

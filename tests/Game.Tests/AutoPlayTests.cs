@@ -34,6 +34,8 @@ public class AutoPlayTests
         Assert.NotSame(auto.AutoPlayResultDatas[0], auto.AutoPlayResultDatas[1]);
         Assert.Equal("3 / 3", Label("PlayText"));
         Assert.Equal("100.00%", Label("ProgressText"));
+        // The average time of a play divides the time of all three by three.
+        Assert.Equal((auto.AutoPlayResultDatas[1].PlayTimeTotal / 3).ToString("F2") + "Sec", Label("AverageClearText"));
 
         Host.Do("autoplay 5 1 2");
         PlayTwoStages(auto);

@@ -121,6 +121,13 @@ public class StartupTests
             Assert.Equal(TableDataManager.Language.FR, TableDataManager.currentLanguage);
             Assert.Equal("C'est parti !", TableDataManager.GetLocalizeText(1));
 
+            // A language past the first five reads its own column too.
+            CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
+            ShellTest.Start();
+            Assert.Equal(TableDataManager.Language.RU, TableDataManager.currentLanguage);
+            ShellTest.StepUntil(() => ShellTest.State == GAMESTATE.ThreeMatch, 4f);
+            Assert.Contains("StageLabel: Уровень 1", Host.Do("show"));
+
             CultureInfo.CurrentUICulture = new CultureInfo("sv-SE");
             ShellTest.Start();
             Assert.Equal(TableDataManager.Language.EN, TableDataManager.currentLanguage);

@@ -45,6 +45,34 @@ public class TutorialTests
 
         Host.Do("tutorial reset");
         Assert.Equal(start, Pieces());
+
+        // A reset in the middle of a bounce stops it, with the pieces at their own scale.
+        Host.Do("tutorial play");
+        Host.Do("wait 1.2");
+        Assert.NotEqual(Vector3.one, Piece(13).transform.localScale);
+        Host.Do("tutorial reset");
+        Host.Do("wait 0.5");
+        Assert.All(new[] { 12, 13, 14 }, id => Assert.Equal(Vector3.one, Piece(id).transform.localScale));
+
+        // Piece 1 starts at the origin, then the root turns: the rotation turns from its start angle
+        // in its parent's space, a ping-pong animation plays back, a scale with Y off grows on x
+        // alone, and the move from the origin is reset.
+        Tutorial.m_Root.position = new Vector3(2, -1, 0);
+        Host.Do("tutorial open 1");
+        Tutorial.m_Root.rotation = Quaternion.Euler(0, 0, 30);
+        ((TutorialAnimating)Tutorial.m_ListOrder.Single(o => o is TutorialAnimating)).isPingPong = true;
+        ((TutorialScale)Tutorial.m_ListOrder.Single(o => o is TutorialScale)).Y = false;
+        Host.Do("tutorial play");
+        for (int i = 0; i < 5 * 60; i++)
+        {
+            EngineHost.Step(1);
+            Assert.InRange(Piece(9).transform.localEulerAngles.z, 0f, 90.01f);
+        }
+        Assert.Equal(0, Piece(8).GetComponent<UI2DSpriteAnimation>().frameIndex);
+        Assert.Equal(new Vector3(1.5f, 1f, 1f), Piece(10).transform.localScale);
+        Host.Do("tutorial reset");
+        Assert.InRange(Piece(1).transform.position.magnitude, 0f, 0.001f);
+        Assert.Equal(Vector3.one, Piece(1).transform.localScale);
     }
 
     [Fact]
