@@ -677,15 +677,12 @@ public class MatchManager_Auto : MatchManager
     /// </summary>
     ColorType GetItemColor(Item item, SQR_DIR dir)
     {
-        ColorType ert;
         if (item.m_Board[dir] != null && item.m_Board[dir].m_Item != null)
         {
-            ert = item.m_Board[dir].m_Item.m_Color;
-            return ert;
+            return item.m_Board[dir].m_Item.m_Color;
         }
 
-        ert = ColorType.None;
-        return ert;
+        return ColorType.None;
     }
 
     /// <summary>
@@ -693,15 +690,12 @@ public class MatchManager_Auto : MatchManager
     /// </summary>
     ColorType GetItemColor2(Item item, SQR_DIR dir)
     {
-        ColorType ert;
         if (item.m_Board[dir] != null && item.m_Board[dir][dir] != null && item.m_Board[dir][dir].m_Item != null)
         {
-            ert = item.m_Board[dir][dir].m_Item.m_Color;
-            return ert;
+            return item.m_Board[dir][dir].m_Item.m_Color;
         }
 
-        ert = ColorType.None;
-        return ert;
+        return ColorType.None;
     }
 
     /// <summary>
