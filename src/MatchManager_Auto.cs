@@ -416,14 +416,14 @@ public class MatchManager_Auto : MatchManager
             A.m_Board.m_Item = B;
             B.m_Board.m_Item = A;
 
-            int IsListCount2 = A.m_Board.FindMatchesAround(2).Count;
-            int IsListCount3 = B.m_Board.FindMatchesAround(2).Count;
+            int aMatchCount = A.m_Board.FindMatchesAround(2).Count;
+            int bMatchCount = B.m_Board.FindMatchesAround(2).Count;
 
             A.transform.position = bPos2;
             B.transform.position = aPos2;
 
             // No match on either side: the swap is undone and no move is spent.
-            if (IsListCount2 <= 0 && IsListCount3 <= 0)
+            if (aMatchCount <= 0 && bMatchCount <= 0)
             {
                 A.m_Board.m_Item = A;
                 B.m_Board.m_Item = B;
