@@ -1231,7 +1231,7 @@ public class EBoard : MonoBehaviour
         isDown = true;
 
         PointerEventData renderData = data as PointerEventData;
-        GameObject obj = renderData.pointerPress as GameObject;
+        GameObject obj = renderData.pointerPress;
 
         if (renderData.button == PointerEventData.InputButton.Left)
         {

@@ -167,7 +167,7 @@ public class StageItemManager : MonoBehaviour {
                     // per path at StageCount - 1, matching MaxStage and TotalnowStage.
                     if (j == motionPath[i].controlPoints.Length - 1) break;
 
-                    StageItem newstageitem = Instantiate(StageItem) as StageItem;
+                    StageItem newstageitem = Instantiate(StageItem);
 
                     newstageitem.theme = i;
 
