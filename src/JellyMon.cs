@@ -49,8 +49,8 @@ public class JellyMon : Item
         this.List_EatAnim.Add(this.List_EatSprite_4);
         this.List_EatAnim.Add(this.List_EatSprite_5);
         this.List_EatAnim.Add(this.List_EatSprite_6);
-        this.SpriteAnim = ((Component)this).GetComponentInChildren<UI2DSpriteAnimation>();
-        this.TouchEffect = ((Component)this).GetComponentInChildren<ParticleSystem>(true);
+        this.SpriteAnim = GetComponentInChildren<UI2DSpriteAnimation>();
+        this.TouchEffect = GetComponentInChildren<ParticleSystem>(true);
     }
 
     public override void Init(
@@ -64,7 +64,7 @@ public class JellyMon : Item
         // sees a monster that is not full.
         this.m_EatCnt = 0;
         base.Init(board, type, color, val, false);
-        JellyMon.m_BurstJellyMon = (JellyMon)null;
+        JellyMon.m_BurstJellyMon = null;
         this.TouchEffect.gameObject.SetActive(false);
         this.m_Body.SetActive(true);
         this.m_FullBody.SetActive(false);
@@ -73,7 +73,7 @@ public class JellyMon : Item
     public override void Brust(Action Complete)
     {
         base.Brust(Complete);
-        ((MonoBehaviour)this).StartCoroutine(this.CoroutineBurst(Complete));
+        StartCoroutine(this.CoroutineBurst(Complete));
     }
 
     public override void SetSprite(int index)
@@ -94,7 +94,7 @@ public class JellyMon : Item
 
     public IEnumerator CoroutineBurst(Action Complete)
     {
-        yield return (object)null;
+        yield return null;
     }
 
     public void Animation_FullSet(int index)
@@ -127,7 +127,7 @@ public class JellyMon : Item
     /// </summary>
     public void Update()
     {
-        if (!this.EatAnim || ((Behaviour)this.SpriteAnim).enabled)
+        if (!this.EatAnim || this.SpriteAnim.enabled)
             return;
         this.EatAnim = false;
         this.FullCheck();
@@ -157,12 +157,12 @@ public class JellyMon : Item
         if (!JellyMon.firstFullJellyMon || this.m_MatchMgr.m_StageIndex != 323)
             return;
         JellyMon.firstFullJellyMon = false;
-        ((MonoBehaviour)this).StartCoroutine(this.Co_Tutorial_323_11());
+        StartCoroutine(this.Co_Tutorial_323_11());
     }
 
     private IEnumerator Co_Tutorial_323_11()
     {
-        yield return (object)null;
+        yield return null;
     }
 
     public override void OnMouseUp()
@@ -174,7 +174,7 @@ public class JellyMon : Item
         base.OnMouseUp();
         if (Item.SwitchingTouch || !this.m_IsFull || JellyMon.JellyMon_Fly)
             return;
-        if ((UnityEngine.Object)JellyMon.m_BurstJellyMon == (UnityEngine.Object)null)
+        if (JellyMon.m_BurstJellyMon == null)
         {
             this.m_UIMgr.JellyMon_Select(true);
             this.m_MatchMgr.SetTouchState(TouchState.JellyMonDrop);
@@ -184,7 +184,7 @@ public class JellyMon : Item
         {
             this.m_UIMgr.JellyMon_Select(false);
             this.m_MatchMgr.SetTouchState(TouchState.Switching);
-            JellyMon.m_BurstJellyMon = (JellyMon)null;
+            JellyMon.m_BurstJellyMon = null;
         }
     }
 
@@ -221,14 +221,14 @@ public class JellyMon : Item
             ColorType colorRandom = JellyMon.m_BurstJellyMon.GetColorRandom();
             JellyMon.m_BurstJellyMon.m_EatCnt = 0;
             JellyMon.m_BurstJellyMon.SetColor(colorRandom);
-            AbilityManager.Instance.Ability_JellyMon(bd, 1, (Action)(() =>
+            AbilityManager.Instance.Ability_JellyMon(bd, 1, () =>
             {
                 // The selected monster is destroyed on its old board before the static reference
                 // is cleared. The reference must still be valid at that point.
                 JellyMon.m_BurstJellyMon.m_Board.ItemDestroy();
-                JellyMon.m_BurstJellyMon = (JellyMon)null;
+                JellyMon.m_BurstJellyMon = null;
                 bd.GenItem(ItemType.JellyMon, colorRandom, 0);
-            }));
+            });
         });
     }
 
@@ -251,12 +251,12 @@ public class JellyMon : Item
             ColorType colorRandom = JellyMon.m_BurstJellyMon.GetColorRandom();
             JellyMon.m_BurstJellyMon.m_EatCnt = 0;
             JellyMon.m_BurstJellyMon.SetColor(colorRandom);
-            AbilityManager.Instance.Ability_JellyMon(bd, 1, (Action)(() =>
+            AbilityManager.Instance.Ability_JellyMon(bd, 1, () =>
             {
                 JellyMon.m_BurstJellyMon.m_Board.ItemDestroy();
-                JellyMon.m_BurstJellyMon = (JellyMon)null;
+                JellyMon.m_BurstJellyMon = null;
                 bd.GenItem(ItemType.JellyMon, colorRandom, 0);
-            }));
+            });
         });
     }
 }
