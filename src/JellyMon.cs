@@ -38,7 +38,7 @@ public class JellyMon : Item
     public static bool JellyMon_Fly = false;
     public static bool firstFullJellyMon = true;
 
-    public bool m_IsFull => this.m_EatCnt >= 11;
+    public bool m_IsFull => this.m_EatCnt >= MaxEatCnt;
 
     public override void Awake()
     {
@@ -137,7 +137,7 @@ public class JellyMon : Item
 
     public void FullCheck()
     {
-        if (this.m_EatCnt < 11)
+        if (this.m_EatCnt < MaxEatCnt)
             return;
         this.SetFullSprite();
     }
