@@ -32,8 +32,8 @@ public class ItemManager : MonoBehaviour
     /// scene before any piece asks for it.
     /// </summary>
     public static ItemManager Instance;
-    public MysteryData m_MysteryData = (MysteryData)null;
-    public S_TreeData m_S_TreeData = (S_TreeData)null;
+    public MysteryData m_MysteryData = null;
+    public S_TreeData m_S_TreeData = null;
     public List<ItemObj> List_Item;
 
     private void Awake()
@@ -78,7 +78,7 @@ public class ItemManager : MonoBehaviour
     /// </summary>
     public GameObject CreateItem(ItemType type)
     {
-        GameObject gameObject = (GameObject)null;
+        GameObject gameObject = null;
         for (int index = 0; index < this.List_Item.Count; ++index)
         {
             if (this.List_Item[index].m_ItemType == type)
