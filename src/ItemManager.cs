@@ -78,16 +78,16 @@ public class ItemManager : MonoBehaviour
     /// </summary>
     public GameObject CreateItem(ItemType type)
     {
-        GameObject gameObject = null;
+        GameObject item = null;
         for (int index = 0; index < this.List_Item.Count; ++index)
         {
             if (this.List_Item[index].m_ItemType == type)
             {
-                gameObject = ObjectPool.Instance.GetObject(this.List_Item[index].m_ItemObj, MatchManager.Instance.GameField.transform);
+                item = ObjectPool.Instance.GetObject(this.List_Item[index].m_ItemObj, MatchManager.Instance.GameField.transform);
                 break;
             }
         }
-        return gameObject;
+        return item;
     }
 
     /// <summary>
