@@ -107,7 +107,7 @@ public class ItemManager : MonoBehaviour
     {
         for (int index = 0; index < this.List_Item.Count; ++index)
         {
-            if (this.List_Item[index].m_ItemType == 0)
+            if (this.List_Item[index].m_ItemType == ItemType.None)
             {
                 ObjectPool.Instance.Restore_Obj(this.List_Item[index].m_ItemObj);
                 break;
