@@ -303,7 +303,7 @@ public class FirebaseManager : MonoBehaviour
 
         if (stage != -1)
         {
-            string _category = GetCategoryStage((int)stage);
+            string _category = GetCategoryStage(stage);
             appendText = _category;
         }
 
