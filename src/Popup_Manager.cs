@@ -410,8 +410,8 @@ public class Popup_Manager : MonoBehaviour
 		int before_index = 0;
 		beforeindex = -1;
 		if (popup_stack.Count > 0) {
-			int cnt = popup_stack.Pop ();
-			popup_list [cnt].gameObject.SetActive (false);
+			int closed_index = popup_stack.Pop ();
+			popup_list [closed_index].gameObject.SetActive (false);
 			if (popup_stack.Count > 0) {
 				before_index = popup_stack.Peek ();
 				popup_bg.GetComponent<UIPanel> ().depth = popup_list [before_index].GetComponent<UIPanel> ().depth - 1;
