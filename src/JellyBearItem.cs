@@ -18,7 +18,7 @@ public class JellyBearItem : Item
     public override void Brust(Action Complete)
     {
         base.Brust(Complete);
-        ((MonoBehaviour)this).StartCoroutine(this.CoroutineBrust(Complete));
+        StartCoroutine(this.CoroutineBrust(Complete));
     }
 
     public IEnumerator CoroutineBrust(Action Complete)
@@ -27,7 +27,7 @@ public class JellyBearItem : Item
         Singleton<SoundManager>.Instance.PlayEffect("bear_destroy");
         // Complete is called before the first yield, so the burst finishes within the same frame.
         Complete();
-        yield return (object)null;
+        yield return null;
     }
 
     private void OnEnable() => ++JellyBearItem.m_Count;

@@ -13,7 +13,7 @@ public class KeyItem : Item
     public override void Brust(Action Complete)
     {
         base.Brust(Complete);
-        ((MonoBehaviour)this).StartCoroutine(this.CoroutineBurst(Complete));
+        StartCoroutine(this.CoroutineBurst(Complete));
     }
 
     public IEnumerator CoroutineBurst(Action Complete)
@@ -24,7 +24,7 @@ public class KeyItem : Item
             Singleton<SoundManager>.Instance.PlayEffect("combo1");
         this.BottleBurst();
         Complete();
-        yield return (object)null;
+        yield return null;
     }
 
     public void BottleBurst()

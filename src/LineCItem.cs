@@ -16,20 +16,20 @@ public class LineCItem : Item
     public override void Brust(Action Complete)
     {
         base.Brust(Complete);
-        ((MonoBehaviour)this).StartCoroutine(this.CoroutineBrust(Complete));
+        StartCoroutine(this.CoroutineBrust(Complete));
     }
 
     public IEnumerator CoroutineBrust(Action Complete)
     {
         this.m_AbilityMgr.Ability_Cross(this.m_Board, this.m_Color);
         Complete();
-        yield return (object)null;
+        yield return null;
     }
 
     public override void CombineBrust(ItemType combinetype, Action Complete)
     {
         base.CombineBrust(combinetype, Complete);
-        ((MonoBehaviour)this).StartCoroutine(this.CoroutineCombineBrust(combinetype, Complete));
+        StartCoroutine(this.CoroutineCombineBrust(combinetype, Complete));
     }
 
     public IEnumerator CoroutineCombineBrust(ItemType combinetype, Action Complete)
@@ -42,14 +42,14 @@ public class LineCItem : Item
                 this.m_AbilityMgr.Ability_CrossLine();
                 // A zero-second wait still delays Complete until the next frame, after the
                 // combined ability has started. The butterfly case does not wait.
-                yield return (object)new WaitForSeconds(0.0f);
+                yield return new WaitForSeconds(0.0f);
                 break;
             case ItemType.Butterfly:
                 this.m_AbilityMgr.Ability_CrossButterfly();
                 break;
         }
         Complete();
-        yield return (object)null;
+        yield return null;
     }
 
     public override bool CheckCombine(ItemType combinetype)

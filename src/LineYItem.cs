@@ -16,20 +16,20 @@ public class LineYItem : Item
     public override void Brust(Action Complete)
     {
         base.Brust(Complete);
-        ((MonoBehaviour)this).StartCoroutine(this.CoroutineBrust(Complete));
+        StartCoroutine(this.CoroutineBrust(Complete));
     }
 
     public IEnumerator CoroutineBrust(Action Complete)
     {
         this.m_AbilityMgr.Ability_LineY(this.m_Board, this.m_Color);
         Complete();
-        yield return (object)null;
+        yield return null;
     }
 
     public override void CombineBrust(ItemType combinetype, Action Complete)
     {
         base.CombineBrust(combinetype, Complete);
-        ((MonoBehaviour)this).StartCoroutine(this.CoroutineCombineBrust(combinetype, Complete));
+        StartCoroutine(this.CoroutineCombineBrust(combinetype, Complete));
     }
 
     public IEnumerator CoroutineCombineBrust(ItemType combinetype, Action Complete)
@@ -41,14 +41,14 @@ public class LineYItem : Item
                 this.m_AbilityMgr.Ability_LineLine();
                 // A zero-second wait delays Complete by one frame for the line-line combination
                 // only.
-                yield return (object)new WaitForSeconds(0.0f);
+                yield return new WaitForSeconds(0.0f);
                 break;
             case ItemType.Butterfly:
                 this.m_AbilityMgr.Ability_LineYButterfly();
                 break;
         }
         Complete();
-        yield return (object)null;
+        yield return null;
     }
 
     public override bool CheckCombine(ItemType combinetype)
