@@ -57,7 +57,7 @@ public class LineCItem : Item
         // The base result is ignored. Only the types listed here decide whether a combine is
         // allowed.
         base.CheckCombine(combinetype);
-        bool flag = true;
+        bool canCombine = true;
         switch (combinetype)
         {
             case ItemType.Line_X:
@@ -66,10 +66,10 @@ public class LineCItem : Item
             case ItemType.Butterfly:
                 break;
             default:
-                flag = false;
+                canCombine = false;
                 break;
         }
-        return flag;
+        return canCombine;
     }
 
     /// <summary>

@@ -53,7 +53,7 @@ public class LineXItem : Item
     public override bool CheckCombine(ItemType combinetype)
     {
         base.CheckCombine(combinetype);
-        bool flag = true;
+        bool canCombine = true;
         switch (combinetype)
         {
             case ItemType.Line_X:
@@ -61,10 +61,10 @@ public class LineXItem : Item
             case ItemType.Butterfly:
                 break;
             default:
-                flag = false;
+                canCombine = false;
                 break;
         }
-        return flag;
+        return canCombine;
     }
 
     /// <summary>

@@ -54,7 +54,7 @@ public class LineYItem : Item
     public override bool CheckCombine(ItemType combinetype)
     {
         base.CheckCombine(combinetype);
-        bool flag = true;
+        bool canCombine = true;
         switch (combinetype)
         {
             case ItemType.Line_X:
@@ -62,10 +62,10 @@ public class LineYItem : Item
             case ItemType.Butterfly:
                 break;
             default:
-                flag = false;
+                canCombine = false;
                 break;
         }
-        return flag;
+        return canCombine;
     }
 
     /// <summary>
