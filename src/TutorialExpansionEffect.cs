@@ -78,10 +78,10 @@ public class TutorialExpansionEffect : MonoBehaviour
     {
         m_LineEffect.CombineBrust_Sprite1(transform.position, color, cross);
         yield return new WaitForSeconds(1.04f);
-        m_LineEffect.LineShotBigEffect(transform.position, color, (LineType)(cross == true ? (int)LineType.CrossLT : (int)LineType.LineY));
+        m_LineEffect.LineShotBigEffect(transform.position, color, cross == true ? LineType.CrossLT : LineType.LineY);
         m_LineEffect.CombineBrust_Sprite2(transform.position, color, cross);
         yield return new WaitForSeconds(1.15f);
-        m_LineEffect.LineShotBigEffect(transform.position, color, (LineType)(cross == true ? (int)LineType.CrossRT : (int)LineType.LineX));
+        m_LineEffect.LineShotBigEffect(transform.position, color, cross == true ? LineType.CrossRT : LineType.LineX);
     }
 
     public void ResetOrder()
