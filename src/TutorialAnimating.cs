@@ -6,7 +6,7 @@ using UnityEngine;
 public class TutorialAnimating : TutorialOrder
 {
     /// <summary>
-    /// This field is never assigned in the shown code, so the getter calls GetComponent on every
+    /// This field is never assigned, so the getter calls GetComponent on every
     /// access.
     /// </summary>
     UI2DSpriteAnimation m_UI2DSpriteAnimation;
