@@ -153,7 +153,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Starts a stage (numbers count from 1) on the match board.
     /// </summary>
-    public void GameStart(int stage, int x = 0)
+    public void GameStart(int stage, int mode = 0)
     {
         GamePlayConfig.CrruntStageKey = stage.ToString();
         StageSaveData datum = m_GameData.SSD_GetData(stage);
@@ -166,7 +166,7 @@ public class GameManager : MonoBehaviour
         FirebaseManager.Instance.LogEvent_Play(stage, datum.PlayCnt);
         FirebaseManager.Instance.LogScreen("Stage", stage);
 
-        MatchManager.Instance.StartGame(stage, x);
+        MatchManager.Instance.StartGame(stage, mode);
     }
 
     /// <summary>

@@ -121,10 +121,10 @@ public class MatchManager : MonoBehaviour
 
     #region Game start
 
-    public void StartGame(int stageIndex, int x)
+    public void StartGame(int stageIndex, int mode)
     {
         m_StageIndex = stageIndex;
-        StartGame(DataManager.LoadStage(stageIndex, x) ?? new Stage());
+        StartGame(DataManager.LoadStage(stageIndex, mode) ?? new Stage());
     }
 
     public void StartGame(string stageKey)
