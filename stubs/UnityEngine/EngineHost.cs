@@ -315,7 +315,7 @@ namespace UnityEngine
         {
             if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
-            if (srcGo == null) { var copy = original.CloneAsset(); return copy; }
+            if (srcGo == null) return original.CloneAsset();
             var map = new Dictionary<Object, Object>();
             var pairs = new List<KeyValuePair<Component, Component>>();
             s_Hold++;
