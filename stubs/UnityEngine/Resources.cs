@@ -91,23 +91,23 @@ namespace UnityEngine
             public Dictionary<string, int> Ints = new Dictionary<string, int>();
             public Dictionary<string, string> Strings = new Dictionary<string, string>();
         }
-        static Store s = new Store();
+        static Store s_Store = new Store();
         static string FilePath { get { return Path.Combine(EngineHost.DataFolder, "playerprefs.json"); } }
 
         internal static void Load()
         {
-            s = File.Exists(FilePath) ? JsonConvert.DeserializeObject<Store>(File.ReadAllText(FilePath)) ?? new Store() : new Store();
+            s_Store = File.Exists(FilePath) ? JsonConvert.DeserializeObject<Store>(File.ReadAllText(FilePath)) ?? new Store() : new Store();
         }
         public static void Save()
         {
             Directory.CreateDirectory(EngineHost.DataFolder);
-            File.WriteAllText(FilePath, JsonConvert.SerializeObject(s, Formatting.Indented));
+            File.WriteAllText(FilePath, JsonConvert.SerializeObject(s_Store, Formatting.Indented));
         }
 
-        public static void SetInt(string key, int value) { DeleteKey(key); s.Ints[key] = value; }
-        public static void SetString(string key, string value) { DeleteKey(key); s.Strings[key] = value; }
-        public static int GetInt(string key, int defaultValue = 0) { return s.Ints.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { return s.Strings.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static void DeleteKey(string key) { s.Ints.Remove(key); s.Strings.Remove(key); }
+        public static void SetInt(string key, int value) { DeleteKey(key); s_Store.Ints[key] = value; }
+        public static void SetString(string key, string value) { DeleteKey(key); s_Store.Strings[key] = value; }
+        public static int GetInt(string key, int defaultValue = 0) { return s_Store.Ints.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static string GetString(string key, string defaultValue = "") { return s_Store.Strings.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static void DeleteKey(string key) { s_Store.Ints.Remove(key); s_Store.Strings.Remove(key); }
     }
 }
