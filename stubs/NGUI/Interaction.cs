@@ -82,11 +82,11 @@ public class UIGrid : UIWidgetContainer
 		foreach (Transform child in transform)
 		{
 			if (!child.gameObject.activeSelf) continue;
-			int a = maxPerLine > 0 ? i % maxPerLine : i;
-			int b = maxPerLine > 0 ? i / maxPerLine : 0;
+			int indexInLine = maxPerLine > 0 ? i % maxPerLine : i;
+			int line = maxPerLine > 0 ? i / maxPerLine : 0;
 			child.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(a * cellWidth, -b * cellHeight, child.localPosition.z)
-				: new Vector3(b * cellWidth, -a * cellHeight, child.localPosition.z);
+				? new Vector3(indexInLine * cellWidth, -line * cellHeight, child.localPosition.z)
+				: new Vector3(line * cellWidth, -indexInLine * cellHeight, child.localPosition.z);
 			i++;
 		}
 	}
