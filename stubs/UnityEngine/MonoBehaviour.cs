@@ -69,15 +69,15 @@ namespace UnityEngine
                 catch (Exception e) { EngineHost.Report(e, m_Owner, "coroutine"); Stop(); return; }
                 if (m_Done) return;
                 if (!more) { m_Stack.Pop(); continue; }
-                object y = top.Current;
-                if (y is IEnumerator nested) { m_Stack.Push(nested); continue; }
-                if (y is Coroutine co && co.m_Done) continue;
-                if (y is WaitForSeconds w) m_Until = Time.timeAsDouble + w.m_Seconds;
-                m_Wait = y;
+                object yielded = top.Current;
+                if (yielded is IEnumerator nested) { m_Stack.Push(nested); continue; }
+                if (yielded is Coroutine co && co.m_Done) continue;
+                if (yielded is WaitForSeconds w) m_Until = Time.timeAsDouble + w.m_Seconds;
+                m_Wait = yielded;
                 return;
             }
             m_Done = true;
-            foreach (var w in EngineHost.s_Coroutines.ToArray()) if (w.m_Wait == this && !w.m_Done) w.Advance();
+            foreach (var waiter in EngineHost.s_Coroutines.ToArray()) if (waiter.m_Wait == this && !waiter.m_Done) waiter.Advance();
         }
     }
 
