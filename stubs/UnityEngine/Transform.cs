@@ -59,7 +59,7 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == m_Parent) return;
-            bool was = gameObject.activeInHierarchy;
+            bool wasActive = gameObject.activeInHierarchy;
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
             m_Parent?.m_Children.Remove(this);
             m_Parent = p;
@@ -67,10 +67,10 @@ namespace UnityEngine
             if (worldPositionStays)
             {
                 position = pos; rotation = rot;
-                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-                m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+                Vector3 parentScale = p == null ? Vector3.one : p.lossyScale;
+                m_LocalScale = new Vector3(Div(scale.x, parentScale.x), Div(scale.y, parentScale.y), Div(scale.z, parentScale.z));
             }
-            if (was != gameObject.activeInHierarchy) EngineHost.RefreshTree(gameObject);
+            if (wasActive != gameObject.activeInHierarchy) EngineHost.RefreshTree(gameObject);
         }
 
         public Transform Find(string n)
