@@ -24,10 +24,10 @@ public static partial class Host
     static partial void ShowPopups(StringBuilder sb);
     static partial void ShowBoard(StringBuilder sb);
     static partial void ShowEditor(StringBuilder sb);
-    static partial void RegisterCommands3();
-    static partial void RegisterCommands4();
-    static partial void RegisterCommands5();
-    static partial void RegisterCommands6();
+    static partial void RegisterMatchCommands();
+    static partial void RegisterGameCommands();
+    static partial void RegisterPopupCommands();
+    static partial void RegisterEditorCommands();
 
     static readonly Assembly GameAssembly = typeof(Splash).Assembly;
 
@@ -36,10 +36,10 @@ public static partial class Host
         EngineHost.RegisterScene("Splash", () => { SplashScene.Build(); FillPlaceholders(); });
         EngineHost.RegisterScene("Threematch", () => { ThreematchScene.Build(); FillPlaceholders(); });
         EngineHost.RegisterScene("UserEditorMode", () => { UserEditorModeScene.Build(); FillPlaceholders(); });
-        RegisterCommands3();
-        RegisterCommands4();
-        RegisterCommands5();
-        RegisterCommands6();
+        RegisterMatchCommands();
+        RegisterGameCommands();
+        RegisterPopupCommands();
+        RegisterEditorCommands();
     }
 
     /// <summary>A new object named name, under parent (keeping its local position), as a scene file would hold it.</summary>

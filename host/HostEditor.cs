@@ -70,7 +70,7 @@ public static partial class Host
         EngineHost.Step(1);
     }
 
-    static partial void RegisterCommands6()
+    static partial void RegisterEditorCommands()
     {
         Commands["pick"] = (a, sb) =>
         {

@@ -53,7 +53,7 @@ public static partial class Host
             + "  timers: mission " + (tm.missiontimechk ? "running" : "off") + ", free coin " + (tm.freecoinchk ? "running" : "off"));
     }
 
-    static partial void RegisterCommands4()
+    static partial void RegisterGameCommands()
     {
         Commands["events"] = (args, sb) =>
         {

@@ -130,7 +130,7 @@ public static partial class Host
         return MatchManager.Instance.m_ListBoard.Count > 0;
     }
 
-    static partial void RegisterCommands3()
+    static partial void RegisterMatchCommands()
     {
         Commands["play"] = (a, sb) =>
         {

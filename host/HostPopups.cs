@@ -30,7 +30,7 @@ public static partial class Host
         sb.AppendLine();
     }
 
-    static partial void RegisterCommands5()
+    static partial void RegisterPopupCommands()
     {
         Commands["popup"] = (a, sb) =>
         {
