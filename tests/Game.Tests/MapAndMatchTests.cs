@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class FollowUpTests
+public class MapAndMatchTests
 {
     /// <summary>The world map's collection button fills the collections, so a stage from 20 on shows
     /// the stamps and adds the move level's moves without popup 50 ever being opened.</summary>
