@@ -445,7 +445,7 @@ public class EBoard : MonoBehaviour
         if (pcomp.m_PanelType != PanelType.Default_Full && pcomp.m_PanelType != PanelType.Default_Empty 
             && pcomp.m_PanelType != PanelType.Creator_Empty)
         {
-            if (!(this.PanelD_Comp != null) || this.PanelD_Comp.m_PanelType != PanelType.Default_Full)
+            if (this.PanelD_Comp == null || this.PanelD_Comp.m_PanelType != PanelType.Default_Full)
             {
                 this.PanelD_Comp = CompManager.GetPanelComp(PanelType.Default_Full);
 
