@@ -19,8 +19,8 @@ public static partial class Host
 
     static EBoard EdCell(int x, int y)
     {
-        if (EditorManager.Instance == null || x < 0 || x > 8 || y < 0 || y > 8) return null;
-        return EditorManager.Instance.GetEBoard(x + y * 9);
+        if (EditorManager.Instance == null || x < 0 || x >= Stage.Width || y < 0 || y >= Stage.Height) return null;
+        return EditorManager.Instance.GetEBoard(x + y * Stage.Width);
     }
 
     static PointerEventData EdPointerData(GameObject press, bool right)
@@ -185,17 +185,17 @@ public static partial class Host
     static partial void ShowEditor(StringBuilder sb)
     {
         EditorManager em = EditorManager.Instance;
-        if (em != null && em.m_ListEBoard.Count == 81)
+        if (em != null && em.m_ListEBoard.Count == Stage.CellCount)
         {
             sb.AppendLine("editor: select " + (em.SelectComp != null ? em.SelectComp.name : "none") + (em.isControl ? ", ctrl" : ""));
             sb.AppendLine("editor info: " + (em.m_InfoText != null ? em.m_InfoText.text : ""));
             var details = new List<string>();
-            for (int y = 0; y < 9; y++)
+            for (int y = 0; y < Stage.Height; y++)
             {
                 var row = new StringBuilder("editor row " + y + ":");
-                for (int x = 0; x < 9; x++)
+                for (int x = 0; x < Stage.Width; x++)
                 {
-                    EBoard eb = em.m_ListEBoard[x + y * 9];
+                    EBoard eb = em.m_ListEBoard[x + y * Stage.Width];
                     row.Append(' ').Append(EdCellCode(eb));
                     string d = EdCellDetail(eb);
                     if (d.Length > 0) details.Add("editor cell " + x + "," + y + ":" + d);
@@ -265,12 +265,12 @@ public static partial class Host
     {
         sb.AppendLine("preview root " + EdV(preview.Root.transform.localPosition));
         var tiles = preview.Root.GetComponentsInChildren<StagePreviewItem>();
-        for (int y = 0; y < 9; y++)
+        for (int y = 0; y < Stage.Height; y++)
         {
             var row = new StringBuilder("preview row " + y + ":");
-            for (int x = 0; x < 9; x++)
+            for (int x = 0; x < Stage.Width; x++)
             {
-                StagePreviewItem tile = tiles[x + y * 9];
+                StagePreviewItem tile = tiles[x + y * Stage.Width];
                 string panels = string.Join("+", tile.Panels.Where(p => !string.IsNullOrEmpty(p.spriteName)).Select(p => p.spriteName.Replace("panel_", "")));
                 string cell = string.IsNullOrEmpty(tile.DefaultPanel.spriteName) ? "." : tile.Item.spriteName.Replace("item_", "");
                 if (cell.Length == 0) cell = "_";

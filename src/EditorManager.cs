@@ -32,7 +32,7 @@ public class EditorManager : MonoBehaviour
     {
         for (int i = 0; i < m_ListEBoard.Count; i++)
         {
-            m_ListEBoard[i].Init(i % 9, i / 9);
+            m_ListEBoard[i].Init(i % Stage.Width, i / Stage.Width);
         }
         LoadStage(CSD);
     }

@@ -59,10 +59,10 @@ public static partial class UserEditorModeScene
         em.m_ListComp.Add(ec);
 
         GameObject board = Host.Obj("Board", editorObj);
-        for (int i = 0; i < 81; i++)
+        for (int i = 0; i < Stage.CellCount; i++)
         {
-            GameObject cell = Host.Obj("Cell_" + (i % 9) + "_" + (i / 9), board);
-            cell.transform.localPosition = new Vector3(80f * (i % 9), -80f * (i / 9), 0f);
+            GameObject cell = Host.Obj("Cell_" + (i % Stage.Width) + "_" + (i / Stage.Width), board);
+            cell.transform.localPosition = new Vector3(80f * (i % Stage.Width), -80f * (i / Stage.Width), 0f);
             EBoard eb = cell.AddComponent<EBoard>();
             eb.PanelD_Img = Img("PanelD", cell);
             eb.PanelB_Img = Img("PanelB", cell);

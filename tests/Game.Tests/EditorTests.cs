@@ -5,8 +5,8 @@ public class EditorTests
 {
     static EditorManager Editor { get { return EditorManager.Instance; } }
     static Stage CSD { get { return EditorManager.Instance.CSD; } }
-    static EBoard Cell(int x, int y) { return EditorManager.Instance.GetEBoard(x + y * 9); }
-    static int I(int x, int y) { return x + y * 9; }
+    static EBoard Cell(int x, int y) { return EditorManager.Instance.GetEBoard(x + y * Stage.Width); }
+    static int I(int x, int y) { return x + y * Stage.Width; }
 
     static void Paint(string comp, params int[] xy)
     {

@@ -190,7 +190,7 @@ public class MatchTests
     /// <summary>How many cells of each column are empty, as "c0 c1 ... c8".</summary>
     static string Holes()
     {
-        return string.Join(" ", Enumerable.Range(0, 9).Select(x => Enumerable.Range(0, 9).Count(y => B(x, y).m_Item == null)));
+        return string.Join(" ", Enumerable.Range(0, Stage.Width).Select(x => Enumerable.Range(0, Stage.Height).Count(y => B(x, y).m_Item == null)));
     }
 
     /// <summary>A line piece bursts its row; swapping a Line_X onto a Line_Y bursts the row and
